@@ -1,0 +1,69 @@
+namespace Altatro.Web.PageCtrl
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using Altatro.Classes.User;
+	using Altatro.Classes.Message;
+
+	/// <summary>
+	///		UploadFileView 的摘要说明。
+	/// </summary>
+	public class UploadFileView : System.Web.UI.UserControl
+	{
+		private UploadFile uploadFile = null;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+		}
+
+		#region Web 窗体设计器生成的代码
+		protected override void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();			
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+		public UploadFile ThisUploadFile
+		{
+			get
+			{
+				return uploadFile;
+			}
+			set
+			{
+				uploadFile = value;
+			}
+		}
+
+		protected bool IsImage
+		{
+			get
+			{
+				if (uploadFile == null)
+				{
+					return false;
+				}
+
+				// Any content type containing "image" counts, case-sensitively; a null type
+				// throws.
+				return (uploadFile.ContentType.IndexOf("image") != -1);
+			}
+		}
+	}
+}

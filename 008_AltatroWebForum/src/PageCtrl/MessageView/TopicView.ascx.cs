@@ -1,0 +1,56 @@
+namespace Altatro.WebForum.PageCtrl.MessageView
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using Altatro.Classes;
+	using Altatro.Classes.Message;
+	using Altatro.Classes.User;
+
+	/// <summary>
+	///		TopicView 的摘要说明。
+	/// </summary>
+	public class TopicView : System.Web.UI.UserControl
+	{
+		protected System.Web.UI.HtmlControls.HtmlContainerControl contentViewSpan;
+		private Topic topic = null;
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+		public Topic ThisTopic
+		{
+			get
+			{
+				return topic;
+			}
+			set
+			{
+				topic = value;
+			}
+		}
+	}
+}

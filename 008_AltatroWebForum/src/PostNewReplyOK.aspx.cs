@@ -1,0 +1,66 @@
+namespace Altatro.WebForum
+{
+	using System;
+	using System.Web;
+	using System.Web.SessionState;
+	using System.Web.UI;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+
+	/// <summary>
+	///		PostNewReplyOK 的摘要说明。
+	/// </summary>
+	public class PostNewReplyOK : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			if(Request["TopicID"] == null)
+				Response.Redirect("../ListBoard.aspx", true);
+			else
+			{
+				try
+				{
+					topicID = int.Parse(Request["TopicID"]);
+				}
+				catch
+				{
+					Response.Redirect("../ListBoard.aspx", true);
+				}
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+
+		protected int TopicID
+		{
+			get
+			{
+				return topicID;
+			}
+		}
+
+		#region 变量及常量
+
+		private int topicID = -1;
+		#endregion
+	}
+}
