@@ -64,7 +64,7 @@ namespace Altatro.Web
 			recentReplysDiv.Controls.Clear();
 			todayReplysDiv.Controls.Clear();
 			ReplyService rs = new ReplyService();
-			Reply[] replyList = rs.List(topicID);
+			Reply[] replyList = rs.ListReply(topicID);
 			for (int i = 0; i < replyList.Length; i ++)
 			{
 				UserControl newReplyRowView_ascx = new ReplyRowView();

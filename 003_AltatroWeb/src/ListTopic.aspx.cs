@@ -83,7 +83,7 @@ namespace Altatro.Web
 		{
 			topicDiv.Controls.Clear();
 			TopicService ts = new TopicService();
-			Topic[] topicList = ts.List(boardID, classicFlag);
+			Topic[] topicList = ts.ListBoardTopic(boardID, classicFlag);
 			pagingCtrl.RecordCount = topicList.Length;
 			for (int i = startPos; i < startPos + pageSize && i < topicList.Length; i ++)
 			{
@@ -130,7 +130,7 @@ namespace Altatro.Web
 			try
 			{
 				TopicService ts = new TopicService();
-				ts.PostNew(topic, upload.PostedFile);
+				ts.PostNewTopic(topic, upload.PostedFile);
 			}
 			catch (Exception ex)
 			{

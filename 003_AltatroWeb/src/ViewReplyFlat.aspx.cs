@@ -9,6 +9,7 @@ namespace Altatro.Web
 	using Altatro.Classes.Message;
 	using Altatro.InterService;
 	using Altatro.Web.PageCtrl;
+	using MessageView = Altatro.Web.PageCtrl.MessageView;
 
 	public class ViewReply : System.Web.UI.Page
 	{
@@ -74,7 +75,7 @@ namespace Altatro.Web
 		private void InitPagingCtrl()
 		{
 			
-			Reply[] replies=new ReplyService().View(topicID);
+			Reply[] replies=new ReplyService().ViewReply(topicID);
 			// Page numbers are 1-based, one reply per page. If replyID is not found, the loop
 			// leaves PageNo on the last reply.
 			for(int i=0;i<replies.Length;i++)
@@ -90,7 +91,7 @@ namespace Altatro.Web
 		{
 			replyDiv.Controls.Clear();
 
-			Reply[] replies=new ReplyService().View(topicID);
+			Reply[] replies=new ReplyService().ViewReply(topicID);
 			// The page number is used directly as an array index and clamped to 0..Length-1. With
 			// an empty reply array the bound becomes -1, so the index below goes out of range.
 			startPos=Math.Max(0,Math.Min(startPos,replies.Length-1));

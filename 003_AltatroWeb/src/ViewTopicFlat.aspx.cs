@@ -93,7 +93,7 @@ namespace Altatro.Web
 
 			TopicService topicService =new TopicService();
 
-			Topic topic=topicService.View(topicID);
+			Topic topic=topicService.ViewTopic(topicID);
 			// A topic id with no matching topic goes to the same error page as a malformed id.
 			if(topic==null)
 			{
@@ -120,7 +120,7 @@ namespace Altatro.Web
 		{
 			replyArrayDiv.Controls.Clear();
 
-			Reply[] replies=new ReplyService().View(topicID);
+			Reply[] replies=new ReplyService().ViewReply(topicID);
 			// A null or empty result leaves the reply area empty rather than failing.
 			if(replies==null || replies.Length<=0)
 				return;
@@ -161,7 +161,7 @@ namespace Altatro.Web
 			{
 				// upload.PostedFile is passed through even when no file was chosen; any handling
 				// of size or absence happens inside PostNew.
-				new ReplyService().PostNew(reply,upload.PostedFile,boardID);
+				new ReplyService().PostNewReply(reply,upload.PostedFile,boardID);
 			}
 			catch(Exception ex)
 			{

@@ -59,7 +59,7 @@ namespace Altatro.AccessTask
 
             myConn.Close();
 
-            return null;
+            return (BoardClass[])list.ToArray(typeof(BoardClass));
         }
     }
 }

@@ -403,7 +403,6 @@ namespace Altatro.AccessTask
 			return number;
 		}
 
-		// 规定和实现不一致的地方
-		public override void DeleteMail( int[] mail_ContentIDs, string userName ) { }
+		public override void DeleteMail( int[] mail_ContentIDs, string userName ) { Delete( mail_ContentIDs, userName ); }
 	}
 }

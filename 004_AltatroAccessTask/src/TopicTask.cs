@@ -424,7 +424,7 @@ namespace Altatro.AccessTask {
 		/// </summary>
 		public override void MoveTopic(int topicID,int fromBoardID,int toBoardID) {
 			// 转移后将话题降为普通话题，取消精华
-			PutTopicLevel(topicID,TopicLevel.Normal);
+			PutTopicLevel(topicID,TopicLevel.Common);
 			PutTopicClassic(topicID,false);
 
 			// The statistics below must run after this update. Otherwise GetLasted and the counts

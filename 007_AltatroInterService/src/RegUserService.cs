@@ -159,6 +159,7 @@ namespace Altatro.InterService
 
 			// 写入Msg数据库
 			DBTaskDriver.CreateInstance().DriveRegUserTask().RegisterNew(user, userMd5Pwd);
+			CacheService.CountRegUser = -1;		// 缓存的注册用户数已过时
 
 			// 系统自动发送注册成功邮件
 			Mail mail = new Mail();				// 创建邮件对象

@@ -19,6 +19,8 @@ namespace Altatro.InterService
 	/// </summary>
 	public class TopicService
 	{
+		public const string SK_SearchTopics = "SearchTopics";
+
 		public TopicService()
 		{
 		}
@@ -90,6 +92,23 @@ namespace Altatro.InterService
 		public Topic[] SearchTopic( string key )
 		{
 			return DBTaskDriver.CreateInstance().DriveTopicTask().SearchTopic(key);
+		}
+
+		/// <summary>
+		/// 检索主题，结果保存在会话中，供翻页时读取
+		/// </summary>
+		/// <param name="key"> 关键词 </param>
+		public void Search( string key )
+		{
+			HttpContext.Current.Session[SK_SearchTopics] = SearchTopic( key );
+		}
+
+		/// <summary>
+		/// 最近一次检索的结果，没有检索过时为 null
+		/// </summary>
+		public Topic[] GetSearchTopics()
+		{
+			return HttpContext.Current.Session[SK_SearchTopics] as Topic[];
 		}
 
 		/// <summary>

@@ -6,13 +6,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using Altatro.Classes.BaseOption;
 
 using Altatro.InterService;
 
 using Altatro.Components;
 
-using Altatro.DataObjs;
 
 using Altatro.WebForum.PageCtrl;
 

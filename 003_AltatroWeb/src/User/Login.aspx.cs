@@ -52,7 +52,7 @@ namespace Altatro.Web.User
 				try
 				{
 					RegUserService rus = new RegUserService();
-					rus.Login(UserName, saveCookie.Checked, UserPwd);
+					rus.UserLogin(UserName, UserPwd, saveCookie.Checked);
 				}
 				catch (Exception ex)
 				{

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using Altatro.Classes.Message;
 using Altatro.Classes.User;
 
-using Altatro.DataObjs;
 
 using Altatro.InterService;
 

@@ -52,7 +52,7 @@ namespace Altatro.Web.User.Register
 			try
 			{
 				RegUserService rus = new RegUserService();
-				if (rus.IsExists(userName.Value.Trim()))
+				if (rus.UserIsExists(userName.Value.Trim()))
 					queryResult.InnerHtml = "用户名称已经被其他用户注册";
 				else
 					queryResult.InnerHtml = "</font>可以使用用户名称： " + HttpUtility.HtmlEncode(userName.Value.Trim());
@@ -87,7 +87,7 @@ namespace Altatro.Web.User.Register
 					return;
 				}
 				RegUserService rus1 = new RegUserService();
-				rus1.Login(newUser.UserName, false, newUserPwd);
+				rus1.UserLogin(newUser.UserName, newUserPwd, false);
 				Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
 				if (cachedOnlineUsers != null)
 					cachedOnlineUsers[Request.UserHostAddress] = newUser.UserName;

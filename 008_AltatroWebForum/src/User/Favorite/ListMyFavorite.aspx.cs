@@ -12,7 +12,6 @@ using Altatro.InterService;
 
 using Altatro.Components;
 
-using Altatro.DataObjs;
 
 namespace Altatro.WebForum.User.Favorite
 {

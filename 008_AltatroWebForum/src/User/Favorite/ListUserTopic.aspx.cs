@@ -11,7 +11,6 @@ using Altatro.InterService;
 
 using Altatro.Components;
 
-using Altatro.DataObjs;
 
 using Altatro.WebForum.PageCtrl;
 

@@ -10,7 +10,6 @@ using Altatro.Classes.User;
 
 using Altatro.Components;
 
-using Altatro.DataObjs;
 
 using Altatro.InterService;
 

@@ -9,7 +9,6 @@ using Altatro.Components;
 using Altatro.Classes.Message;
 using Altatro.Classes.User;
 
-using Altatro.DataObjs;
 
 using Altatro.InterService;
 
