@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 namespace Altatro.Components
 {
+	[ParseChildren(true)]
 	public class AfrDataList : WebControl, INamingContainer
 	{
 		private ITemplate headerTemplate = null;

@@ -1,0 +1,65 @@
+#!/usr/bin/env bash
+# Starts both web apps on 127.0.0.1:${ALTATRO_PORT:-8080}: AltatroWebForum (008) at /WebForum/ and
+# AltatroWeb (003) at /Altatro/, through fastcgi-mono-server4 behind nginx-light. Each app's database
+# file is made from 004_AltatroAccessTask/db/Altatro.sql when missing. `./start.sh stop` stops both.
+# Build first (dotnet build Altatro.slnx): the apps run from their src/bin folders.
+set -e
+top=$(cd "$(dirname "$0")" && pwd)
+port=${ALTATRO_PORT:-8080}
+fcgi=${ALTATRO_FASTCGI_PORT:-$((port + 1))}
+run=$top/run
+export MONO_IOMAP=all
+
+stop() {
+	for p in nginx fastcgi; do
+		[ -f "$run/$p.pid" ] && kill "$(cat "$run/$p.pid")" 2>/dev/null || true
+		rm -f "$run/$p.pid"
+	done
+}
+if [ "$1" = stop ]; then stop; exit 0; fi
+stop
+
+mkdir -p "$run/www" "$run/tmp"
+for app in 008_AltatroWebForum:WebForum 003_AltatroWeb:Altatro; do
+	dir=$top/${app%%:*}/src
+	mkdir -p "$dir/App_Data" "$dir/Uploads/Users"
+	[ -f "$dir/App_Data/Altatro.sqlite" ] || sqlite3 "$dir/App_Data/Altatro.sqlite" < "$top/004_AltatroAccessTask/db/Altatro.sql" > /dev/null
+	ln -sfn "$dir" "$run/www/${app##*:}"
+done
+
+cat > "$run/nginx.conf" <<CONF
+worker_processes 1;
+pid $run/nginx.pid;
+error_log $run/nginx-error.log;
+events { worker_connections 256; }
+http {
+	access_log $run/nginx-access.log;
+	client_body_temp_path $run/tmp/body;
+	fastcgi_temp_path $run/tmp/fastcgi;
+	proxy_temp_path $run/tmp/proxy;
+	uwsgi_temp_path $run/tmp/uwsgi;
+	scgi_temp_path $run/tmp/scgi;
+	client_max_body_size 4m;
+	server {
+		listen 127.0.0.1:$port;
+		root $run/www;
+		location / {
+			include /etc/nginx/fastcgi_params;
+			fastcgi_param PATH_INFO "";
+			fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+			fastcgi_pass 127.0.0.1:$fcgi;
+		}
+	}
+}
+CONF
+
+nohup fastcgi-mono-server4 /socket=tcp:127.0.0.1:$fcgi \
+	/applications=/WebForum:$run/www/WebForum,/Altatro:$run/www/Altatro \
+	> "$run/fastcgi.log" 2>&1 &
+echo $! > "$run/fastcgi.pid"
+nginx -c "$run/nginx.conf"
+for i in $(seq 1 60); do
+	curl -s -o /dev/null "http://127.0.0.1:$port/" && break
+	sleep 1
+done
+echo "WebForum: http://127.0.0.1:$port/WebForum/  Altatro: http://127.0.0.1:$port/Altatro/"
