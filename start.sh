@@ -58,8 +58,10 @@ nohup fastcgi-mono-server4 /socket=tcp:127.0.0.1:$fcgi \
 	> "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 nginx -c "$run/nginx.conf"
-for i in $(seq 1 60); do
-	curl -s -o /dev/null "http://127.0.0.1:$port/" && break
-	sleep 1
+for app in WebForum Altatro; do
+	for i in $(seq 1 120); do
+		[ "$(curl -s -o /dev/null -w '%{http_code}' "http://127.0.0.1:$port/$app/ListBoard.aspx")" = 200 ] && break
+		sleep 1
+	done
 done
 echo "WebForum: http://127.0.0.1:$port/WebForum/  Altatro: http://127.0.0.1:$port/Altatro/"

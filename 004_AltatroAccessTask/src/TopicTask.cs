@@ -292,6 +292,14 @@ namespace Altatro.AccessTask {
 			}
 			catch(Exception ex) { conn.Close(); throw ex; }
 			conn.Close();
+			// A board left without topics gets TopicID 0 in its row: no latest topic.
+			if(topic==null) {
+				topic=new Topic();
+				topic.BoardID=boardID;
+				topic.Title="";
+				topic.FromUser=new RegUser("");
+				topic.PostTime=DateTime.Now;
+			}
 			return topic;
 		}
 		internal static void PutObjectProperty(Topic topic,OleDbDataReader dr) {

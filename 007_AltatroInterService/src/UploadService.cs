@@ -24,7 +24,7 @@ namespace Altatro.InterService
 		/// <summary>
 		/// 附件存放路径(!!! 必须是该项目相应的虚拟路径)
 		/// </summary>
-		public const string FILE_PATH = "/WebForum/Uploads/Users/";
+		public const string FILE_PATH = "~/Uploads/Users/";
 
 		private static Hashtable contentTypes = GetRegisteredContentTypes();
 		public UploadService()

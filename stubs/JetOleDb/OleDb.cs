@@ -83,7 +83,7 @@ namespace System.Data.OleDb
 					file = pair.Substring(eq + 1).Trim();
 			}
 			if (file == null) throw new ArgumentException("No Data Source in the connection string");
-			Sqlite = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True;Default Timeout=30");
+			Sqlite = new SqliteConnection("Data Source=" + file + ";FailIfMissing=True;Default Timeout=30;Journal Mode=WAL");
 		}
 
 		public void Open() { Sqlite.Open(); }

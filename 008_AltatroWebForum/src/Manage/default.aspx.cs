@@ -28,7 +28,7 @@ namespace Altatro.WebForum.Manage
 		{
 			// 在此处放置用户代码以初始化页面
 			if(Visitor.Current.IsGuest)
-				return;
+				Response.Redirect("../Error/CanNotManageBoard.html", true);
 			if(!IsPostBack)
 				Board_DataBind();
 		}

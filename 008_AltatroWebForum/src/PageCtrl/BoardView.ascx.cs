@@ -100,9 +100,9 @@ namespace Altatro.WebForum.PageCtrl
 		
 		private void Topic_OnClick()
 		{
-			if(!Visitor.Current.UserName.Equals(this.board.LastTopic.FromUser.UserName))
+			if(!this.board.LastTopic.FromUser.UserName.Equals(Visitor.Current.UserName))
 				(new Altatro.InterService.TopicService()).IncrementClicked(this.board.LastTopic.UniqueID);
-			Response.Redirect("./ViewTopic.aspx?BoardID=" + this.board.UniqueID + "&TopicID=" + this.board.LastTopic.UniqueID);
+			Response.Redirect("Html/ViewTopic.aspx?BoardID=" + this.board.UniqueID + "&TopicID=" + this.board.LastTopic.UniqueID);
 		}
 		#endregion
 	}

@@ -13,7 +13,7 @@ namespace Altatro.WebForum.PageCtrl
 			get
 			{
 				FileInfo fileInfo=
-					new FileInfo(Server.MapPath("/Altatro.rar"));
+					new FileInfo(Server.MapPath("~/Altatro.rar"));
 				if(!fileInfo.Exists)return false;
 				TimeSpan lasttime=
 					DateTime.Now - fileInfo.LastWriteTime;
@@ -26,7 +26,7 @@ namespace Altatro.WebForum.PageCtrl
 			get
 			{
 				FileInfo fileInfo=
-					new System.IO.FileInfo(Server.MapPath("/DevDoc.rar"));
+					new System.IO.FileInfo(Server.MapPath("~/DevDoc.rar"));
 				if(!fileInfo.Exists)return false;
 				TimeSpan lasttime=
 					DateTime.Now - fileInfo.LastWriteTime;

@@ -24,14 +24,14 @@ namespace Altatro.WebForum.User
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			if(Visitor.Current.IsGuest)
-				Response.Redirect("/Altatro/Error/UpdateUserInfoError.htm",true);
+				Response.Redirect("../Error/UpdateUserInfoError.htm",true);
 			else if(!IsPostBack)
 			{
 				RegUser u=
 					new RegUserService().LoadInfo(
 					Visitor.Current.UserName);
 				if(u==null)
-					Response.Redirect("/Altatro/Error/UpdateUserInfoError.htm",true);
+					Response.Redirect("../Error/UpdateUserInfoError.htm",true);
 				else
 					eMail.Value=u.EMail;
 			}

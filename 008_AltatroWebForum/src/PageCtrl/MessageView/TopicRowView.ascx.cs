@@ -61,7 +61,7 @@
 				(new Altatro.InterService.TopicService()).IncrementClicked(topic.UniqueID);
 				topic.Clicked++;
 			}
-			Response.Redirect("Html/ViewTopic.aspx?TopicID=" + topic.UniqueID, true);
+			Response.Redirect("~/Html/ViewTopic.aspx?TopicID=" + topic.UniqueID, true);
 		}
 }
 }

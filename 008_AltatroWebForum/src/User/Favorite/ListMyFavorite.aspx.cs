@@ -66,7 +66,7 @@ namespace Altatro.WebForum.User.Favorite
 			}
 			catch(Exception ex)
 			{
-				Response.Redirect("../../Error/RemoveTopicOK.htm",true);
+				Response.Redirect("../../Error/RemoveTopicError.htm",true);
 				Response.Write(ex.Message);
 				Response.Write(ex.StackTrace);
 				return;

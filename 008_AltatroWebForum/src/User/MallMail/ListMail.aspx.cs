@@ -62,6 +62,12 @@ namespace Altatro.WebForum.User.MallMail
 			else
 			{
 				ArrayList aList=new ArrayList();
+				foreach(Control c in mailList.Items)
+				{
+					MailRowView r=c as MailRowView;
+					if(r!=null&&r.IsChecked)
+						aList.Add(r.ThisMail.UniqueID);
+				}
 				int[] mailIDs=
 					(int[])aList.ToArray(System.Type.GetType("System.Int32"));
 				try

@@ -66,7 +66,7 @@ namespace Altatro.WebForum.User.MallMail
 			}
 			catch(Exception ex)
 			{
-				Response.Redirect("/Altatro/Error/PostMailError.htm",true);
+				Response.Redirect("../../Error/PostMailError.htm",true);
 				Response.Write(ex.Message);
 				return;
 			}

@@ -52,7 +52,7 @@ namespace Altatro.WebForum.User.MallMail
 
 			UserControl uc=new MailView();
 			uc=
-				(UserControl)uc.LoadControl("/Altatro/PageCtrl/MessageView/MailView.ascx");
+				(UserControl)uc.LoadControl("~/PageCtrl/MessageView/MailView.ascx");
 			((MailView)uc).ThisMail=mail;
 			uc.DataBind();
 			giveMeMailDiv.Controls.Add(uc);

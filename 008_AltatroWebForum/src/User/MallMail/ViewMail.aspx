@@ -1,0 +1,14 @@
+<%@ Page Language="c#" Inherits="Altatro.WebForum.User.MallMail.ViewMail" AutoEventWireup="false" %>
+<%@ Register TagPrefix="uc" TagName="Title" Src="../../PageCtrl/Title.ascx" %>
+<html>
+<head><meta charset="utf-8"><title>查看邮件</title></head>
+<body>
+<uc:Title runat="server" />
+<form runat="server">
+<div id="giveMeMailDiv" runat="server"></div>
+<input type="image" id="delete" runat="server" src="~/Images/delete.svg" alt="删除" />
+<a href='MailEditView.aspx?To=<%= Server.UrlEncode(FromUser) %>&Title=<%= Server.UrlEncode(ReTitle) %>'>回复</a>
+<a href="ListMail.aspx">我的邮箱</a>
+</form>
+</body>
+</html>
