@@ -21,8 +21,6 @@ namespace Altatro.Tests
 		{
 			// System.Web swaps in its own configuration system, which finds no web.config outside a
 			// host: keep reading this assembly's App.config (the same appSettings as the apps').
-			FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-			object clientConfig = ConfigurationManager.AppSettings != null ? configSystem.GetValue(null) : null;
 			string physical = Path.Combine(Top, appFolder, "src") + Path.DirectorySeparatorChar;
 			AppDomain.CurrentDomain.SetData(".appPath", physical);
 			AppDomain.CurrentDomain.SetData(".appVPath", "/");
@@ -32,7 +30,8 @@ namespace Altatro.Tests
 				Guid.NewGuid().ToString("N"), new SessionStateItemCollection(), new HttpStaticObjectsCollection(),
 				20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
 			HttpContext.Current = context;
-			configSystem.SetValue(null, clientConfig);
+			typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+				Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
 			if (userName != null)
 				Visitor.Current.Login(userName);
 		}

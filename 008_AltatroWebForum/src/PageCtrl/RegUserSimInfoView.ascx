@@ -1,2 +1,2 @@
 <%@ Control Language="c#" Inherits="Altatro.WebForum.PageCtrl.RegUserSimInfoView" AutoEventWireup="false" %>
-<span class="regUser"><a href='<%# ResolveUrl("~/User/Favorite/ListUserTopic.aspx?UserName=" + Server.UrlEncode(ThisRegUser.UserName)) %>'><%# ThisRegUser.UserName %></a> (发表 <%# ThisRegUser.PubNum %>) <a href='<%# ResolveUrl("~/User/MallMail/MailEditView.aspx?To=" + Server.UrlEncode(ThisRegUser.UserName)) %>'>写信</a></span>
+<span class="regUser"><a href='<%# ResolveUrl("~/User/Favorite/ListUserTopic.aspx?UserName=" + HttpUtility.UrlEncode(ThisRegUser.UserName)) %>'><%# ThisRegUser.UserName %></a> (发表 <%# ThisRegUser.PubNum %>) <a href='<%# ResolveUrl("~/User/MallMail/MailEditView.aspx?To=" + HttpUtility.UrlEncode(ThisRegUser.UserName)) %>'>写信</a></span>

@@ -23,9 +23,9 @@ namespace Altatro.Web.User.MallMail
 		// 页面的加载事件
 		private void Page_Load(object sender, EventArgs e)
 		{
-			if (Request["To"] != null)
+			if (!IsPostBack && Request["To"] != null)
 				toUsers.Value = Request["To"];
-			if (Request["Title"] != null)
+			if (!IsPostBack && Request["Title"] != null)
 				title.Value = Request["Title"];
 		}
 

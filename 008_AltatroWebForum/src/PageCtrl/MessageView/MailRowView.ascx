@@ -2,6 +2,6 @@
 <div class="mailRow">
 	<input type="checkbox" id="checkBox" runat="server" />
 	<%# ThisMail.IsRead ? "" : "[新]" %>
-	<a href='ViewMail.aspx?Mail_ContentID=<%# ThisMail.UniqueID %>'><%# Server.HtmlEncode(ThisMail.Title) %></a>
+	<a href='ViewMail.aspx?Mail_ContentID=<%# ThisMail.UniqueID %>'><%# HttpUtility.HtmlEncode(ThisMail.Title) %></a>
 	发件人：<%# ThisMail.FromUser.UserName %> 收件人：<%# ThisMail.ToUsers %> <%# ThisMail.EditTime %>
 </div>

@@ -10,7 +10,7 @@
 <uc:Title runat="server" />
 <form runat="server">
 <uc:LocationBar id="locationBar" runat="server" />
-<h3><%= Server.HtmlEncode(Request["UserName"]) %> 的主题</h3>
+<h3><%= HttpUtility.HtmlEncode(Request["UserName"]) %> 的主题</h3>
 <afr:AfrDataList id="afrDataList" runat="server" PageSize="10">
 	<ItemTemplate><uc:TopicRowView runat="server" ThisTopic='<%# Container.DataItem %>' /></ItemTemplate>
 </afr:AfrDataList>

@@ -23,9 +23,9 @@ namespace Altatro.WebForum.User.MallMail
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			if(Request["To"]!=null)
+			if(!IsPostBack && Request["To"]!=null)
 				toUsers.Value=Request["To"];
-			if(Request["Title"]!=null)
+			if(!IsPostBack && Request["Title"]!=null)
 				title.Value=Request["Title"];
 		}
 

@@ -7,7 +7,7 @@
 <form runat="server">
 <div id="giveMeMailDiv" runat="server"></div>
 <input type="image" id="delete" runat="server" src="~/Images/delete.svg" alt="删除" />
-<a href='MailEditView.aspx?To=<%= Server.UrlEncode(FromUser) %>&Title=<%= Server.UrlEncode(ReTitle) %>'>回复</a>
+<a href='MailEditView.aspx?To=<%= HttpUtility.UrlEncode(FromUser) %>&Title=<%= HttpUtility.UrlEncode(ReTitle) %>'>回复</a>
 <a href="ListMail.aspx">我的邮箱</a>
 </form>
 </body>
