@@ -12,7 +12,10 @@ export MONO_IOMAP=all
 
 stop() {
 	for p in nginx fastcgi; do
-		[ -f "$run/$p.pid" ] && kill "$(cat "$run/$p.pid")" 2>/dev/null || true
+		[ -f "$run/$p.pid" ] || continue
+		pid=$(cat "$run/$p.pid")
+		kill "$pid" 2>/dev/null || true
+		for i in $(seq 1 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.2; done
 		rm -f "$run/$p.pid"
 	done
 }

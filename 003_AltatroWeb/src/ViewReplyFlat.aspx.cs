@@ -48,7 +48,7 @@ namespace Altatro.Web
 					InitPagingCtrl();
 
 				pagingCtrl.PageMethod =new PagingCtrl.PageDataBind(ReplyDataBind);
-				ReplyDataBind(pagingCtrl.PageNo,pagingCtrl.PageSize);
+				ReplyDataBind(pagingCtrl.StartPos,pagingCtrl.PageSize);
 			}
 		}
 
@@ -92,7 +92,7 @@ namespace Altatro.Web
 			replyDiv.Controls.Clear();
 
 			Reply[] replies=new ReplyService().ViewReply(topicID);
-			// The page number is used directly as an array index and clamped to 0..Length-1. With
+			// The start position (one reply a page) is the array index, clamped to 0..Length-1. With
 			// an empty reply array the bound becomes -1, so the index below goes out of range.
 			startPos=Math.Max(0,Math.Min(startPos,replies.Length-1));
 			

@@ -8,7 +8,7 @@
 <uc:Title runat="server" />
 <form runat="server">
 <afr:AfrDataList id="afrDataList" runat="server" PageSize="10">
-	<ItemTemplate><div class="leaveWord"><b><%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).FromUser.UserName %></b> <%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).PostTime %><br><%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).Content.ToXmlNText() %></div></ItemTemplate>
+	<ItemTemplate><div class="leaveWord"><b><%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).FromUser.UserName %></b> <%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).PostTime %><br><%# ((Altatro.Classes.Message.LeaveWord)Container.DataItem).Content.ToString() %></div></ItemTemplate>
 </afr:AfrDataList>
 <uc:PagingCtrl id="pagingCtrl" runat="server" />
 <p>发表留言：<br><textarea id="content" runat="server" rows="4" cols="60"></textarea><br>

@@ -40,7 +40,7 @@ namespace Altatro.Tests
 			topic.Content = new TextContent("内容 " + topic.Title);
 			using (new Site(app, author)) {
 				new TopicService().PostNewTopic(topic, null);
-				return new TopicService().ListUserTopic(author)[0];
+				return Array.Find(new TopicService().ListUserTopic(author), t => t.Title == topic.Title);
 			}
 		}
 

@@ -30,6 +30,9 @@ namespace Altatro.Tests
 				Guid.NewGuid().ToString("N"), new SessionStateItemCollection(), new HttpStaticObjectsCollection(),
 				20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
 			HttpContext.Current = context;
+			FieldInfo cache = typeof(HttpRuntime).GetField("cache", BindingFlags.Static | BindingFlags.NonPublic);
+			if (cache.GetValue(null) == null)
+				cache.SetValue(null, new System.Web.Caching.Cache());
 			typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
 				Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
 			if (userName != null)

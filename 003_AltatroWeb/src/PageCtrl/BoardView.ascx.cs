@@ -112,7 +112,7 @@ namespace Altatro.Web.PageCtrl
 		private void Topic_OnClick()
 		{
 			// Throws if the board has no last topic; the author's own clicks are not counted.
-			if (!Visitor.Current.UserName.Equals(this.board.LastTopic.FromUser.UserName))
+			if (!this.board.LastTopic.FromUser.UserName.Equals(Visitor.Current.UserName))
 			{
 				TopicService topicService = new TopicService();
 				topicService.IncrementClicked(board.LastTopic.UniqueID);

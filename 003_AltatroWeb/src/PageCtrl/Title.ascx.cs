@@ -42,7 +42,7 @@ namespace Altatro.Web.PageCtrl
 			get
 			{
 				// A missing file counts as not new.
-				FileInfo file = new FileInfo(Server.MapPath("/Altatro.rar"));
+				FileInfo file = new FileInfo(Server.MapPath("~/Altatro.rar"));
 				if (! file.Exists)
 				{
 					return false;
@@ -59,7 +59,7 @@ namespace Altatro.Web.PageCtrl
 		{
 			get
 			{
-				FileInfo file = new FileInfo(Server.MapPath("/DevDoc.rar"));
+				FileInfo file = new FileInfo(Server.MapPath("~/DevDoc.rar"));
 				if (!file.Exists)
 				{         
 					return false;

@@ -15,7 +15,7 @@
 			<b class="replyTitle"><%# ((Altatro.Classes.Message.Reply)Container.DataItem).Title %></b>
 			<uc:RegUserSimInfoView runat="server" ThisRegUser='<%# ((Altatro.Classes.Message.Reply)Container.DataItem).FromUser %>' />
 			<%# ((Altatro.Classes.Message.Reply)Container.DataItem).PostTime %>
-			<div class="content"><%# ((Altatro.Classes.Message.Reply)Container.DataItem).Content.ToXmlNText() %></div>
+			<div class="content"><%# ((Altatro.Classes.Message.Reply)Container.DataItem).Content.ToString() %></div>
 			<uc:UploadFileRowView runat="server" ThisUploadFile='<%# ((Altatro.Classes.Message.Reply)Container.DataItem).Accessory %>' />
 		</div>
 	</ItemTemplate>

@@ -23,7 +23,7 @@
 			<uc:RegUserSimInfoView runat="server" ThisRegUser='<%# ((Altatro.Classes.Message.Reply)Container.DataItem).FromUser %>' />
 			<%# ((Altatro.Classes.Message.Reply)Container.DataItem).PostTime %>
 			<a href='ViewReply.aspx?ReplyID=<%# ((Altatro.Classes.Message.Reply)Container.DataItem).UniqueID %>&TopicID=<%# ((Altatro.Classes.Message.Reply)Container.DataItem).TopicID %>'>单独查看</a>
-			<div class="content"><%# ((Altatro.Classes.Message.Reply)Container.DataItem).Content.ToXmlNText() %></div>
+			<div class="content"><%# ((Altatro.Classes.Message.Reply)Container.DataItem).Content.ToString() %></div>
 			<uc:UploadFileRowView runat="server" ThisUploadFile='<%# ((Altatro.Classes.Message.Reply)Container.DataItem).Accessory %>' />
 		</div>
 	</ItemTemplate>

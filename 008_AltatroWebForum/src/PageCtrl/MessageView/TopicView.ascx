@@ -5,6 +5,6 @@
 <div class="topic">
 	<h2><uc:TopicOrder runat="server" Level='<%# ThisTopic.Level %>' /><span class="topicTitle"><%# ThisTopic.Title %></span></h2>
 	<uc:RegUserSimInfoView runat="server" ThisRegUser='<%# ThisTopic.FromUser %>' /> <%# ThisTopic.PostTime %> 点击：<%# ThisTopic.Clicked %>
-	<div id="contentViewSpan" runat="server" class="content"><%# ThisTopic.Content.ToXmlNText() %></div>
+	<div id="contentViewSpan" runat="server" class="content"><%# ThisTopic.Content.ToString() %></div>
 	<uc:UploadFileView runat="server" ThisUploadFile='<%# ThisTopic.Accessory %>' />
 </div>

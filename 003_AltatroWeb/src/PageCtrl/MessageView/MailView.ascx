@@ -1,0 +1,6 @@
+<%@ Control Language="c#" Inherits="Altatro.Web.PageCtrl.MessageView.MailView" AutoEventWireup="false" %>
+<div class="mail">
+	<h3 class="mailTitle"><%# HttpUtility.HtmlEncode(ThisMail.Title) %></h3>
+	发件人：<span class="fromUser"><%# ThisMail.FromUser.UserName %></span> 收件人：<%# ThisMail.ToUsers %> <%# ThisMail.EditTime %>
+	<div class="content"><%# ThisMail.Content.ToString() %></div>
+</div>

@@ -1,0 +1,1 @@
+<%@ Page Language="c#" Inherits="Altatro.Web.PageCtrl.Security.ValidateCode" AutoEventWireup="false" ContentType="image/gif" %>
