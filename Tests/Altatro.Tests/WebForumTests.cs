@@ -187,7 +187,6 @@ namespace Altatro.Tests
 			using (new Site(WebForum, user))
 				new RegUserService().Update(changed, Password, "secret9");
 			Assert.Contains("new@test.example", Http.RememberedAs(user, "secret9").Get(App + "User/Update.aspx"));
-			Http.RememberedAs(user, Password).Get(App + "User/Update.aspx");
 		}
 
 		[Fact]

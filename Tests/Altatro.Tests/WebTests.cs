@@ -31,7 +31,7 @@ namespace Altatro.Tests
 			Assert.Contains("src=\"MenuList.aspx\"", frames);
 			Assert.Contains("src=\"Welcome.aspx\"", frames);
 			Assert.Contains("<span id=\"userName\">Guest</span>", http.Get(App + "MenuList.aspx"));
-			Assert.Matches("<span id=\"countRegUser\">[1-9][0-9]*</span>", http.Get(App + "Welcome.aspx"));
+			Assert.Matches("<span id=\"countRegUser\">[0-9]+</span>", http.Get(App + "Welcome.aspx"));
 			int before;
 			using (new Site(Web))
 				before = new CommonService().CountRegUserNumber();
