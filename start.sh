@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts both web apps on 127.0.0.1:${ALTATRO_PORT:-8080}: AltatroWebForum (008) at /WebForum/ and
-# AltatroWeb (003) at /Altatro/, through fastcgi-mono-server4 behind nginx-light. Each app's database
-# file is made from 004_AltatroAccessTask/db/Altatro.sql when missing. `./start.sh stop` stops both.
+# AltatroWeb (003) at /Altatro/, through fastcgi-mono-server4 behind nginx-light, as one forum over one
+# database file, made from 004_AltatroAccessTask/db/Altatro.sql when missing. `./start.sh stop` stops both.
 # Build first (dotnet build Altatro.slnx): the apps run from their src/bin folders.
 set -e
 top=$(cd "$(dirname "$0")" && pwd)
@@ -23,11 +23,18 @@ if [ "$1" = stop ]; then stop; exit 0; fi
 stop
 
 mkdir -p "$run/www" "$run/tmp"
+# One forum: the database file and the attachments folder are WebForum's; AltatroWeb's App_Data and
+# Uploads/Users are links to them (a folder of its own from before is moved into run/).
+forum=$top/008_AltatroWebForum/src
+mkdir -p "$forum/App_Data" "$forum/Uploads/Users" "$top/003_AltatroWeb/src/Uploads"
+[ -f "$forum/App_Data/Altatro.sqlite" ] || sqlite3 "$forum/App_Data/Altatro.sqlite" < "$top/004_AltatroAccessTask/db/Altatro.sql" > /dev/null
+for link in App_Data:../../008_AltatroWebForum/src/App_Data Uploads/Users:../../../008_AltatroWebForum/src/Uploads/Users; do
+	at=$top/003_AltatroWeb/src/${link%%:*}
+	[ -L "$at" ] || [ ! -e "$at" ] || mv "$at" "$run/003_AltatroWeb.$(basename "$at").$(date +%s)"
+	ln -sfn "${link#*:}" "$at"
+done
 for app in 008_AltatroWebForum:WebForum 003_AltatroWeb:Altatro; do
-	dir=$top/${app%%:*}/src
-	mkdir -p "$dir/App_Data" "$dir/Uploads/Users"
-	[ -f "$dir/App_Data/Altatro.sqlite" ] || sqlite3 "$dir/App_Data/Altatro.sqlite" < "$top/004_AltatroAccessTask/db/Altatro.sql" > /dev/null
-	ln -sfn "$dir" "$run/www/${app##*:}"
+	ln -sfn "$top/${app%%:*}/src" "$run/www/${app##*:}"
 done
 
 cat > "$run/nginx.conf" <<CONF
