@@ -40,6 +40,7 @@ namespace Altatro.Tests
 				empty = new BoardService().List(-1).Max(b => b.UniqueID);
 			try {
 				string user = NewUser(WebForum);
+				NewTopic(WebForum, user, 1);
 				Topic topic = NewTopic(WebForum, user, 1);
 				NewReply(WebForum, user, topic.UniqueID, "随主题移动");
 				Board from = Board(1);
