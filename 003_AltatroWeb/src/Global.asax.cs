@@ -72,7 +72,8 @@ namespace Altatro.Web
 							cachedOnlineUsers.Remove(key);
 							break;
 						}
-					cachedOnlineUsers.Add(Request.UserHostAddress, Visitor.Current.UserName);
+					// This address may hold a guest entry already, so it is set rather than added.
+					cachedOnlineUsers[Request.UserHostAddress] = Visitor.Current.UserName;
 				}
 				else if (cachedOnlineUsers.ContainsKey(Request.UserHostAddress))
 					cachedOnlineUsers[Request.UserHostAddress] = Visitor.Current.UserName;

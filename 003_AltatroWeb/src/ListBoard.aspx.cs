@@ -125,6 +125,8 @@ namespace Altatro.Web
 			onlineUsersDiv.Controls.Clear();
 			Hashtable cachedOnlineUsers = (Hashtable)Application[Global.KEY_ONLINEUSERS];
 			int GuestNumber = 0;
+			// Session_Start, Session_End and the sign-in pages change the table under the same lock.
+			Application.Lock();
 			foreach (String thisUserName in cachedOnlineUsers.Values)
 				if (thisUserName.Equals(""))
 					//来宾用户
@@ -137,6 +139,7 @@ namespace Altatro.Web
 					onlineUsersDiv.Controls.Add(newOnlineUserHref);
 					onlineUsersDiv.Controls.Add(new LiteralControl("，"));
 				}
+			Application.UnLock();
 			onlineUsersDiv.Controls.Add(new LiteralControl("来宾 (" + GuestNumber.ToString("N0") + ")"));
 		}
 	}

@@ -92,8 +92,10 @@ namespace Altatro.Web
 			replyDiv.Controls.Clear();
 
 			Reply[] replies=new ReplyService().ViewReply(topicID);
-			// The start position (one reply a page) is the array index, clamped to 0..Length-1. With
-			// an empty reply array the bound becomes -1, so the index below goes out of range.
+			// A topic with no replies leaves the reply area empty.
+			if(replies.Length<=0)
+				return;
+			// The start position (one reply a page) is the array index, clamped to 0..Length-1.
 			startPos=Math.Max(0,Math.Min(startPos,replies.Length-1));
 			
 			UserControl reply=new MessageView.ReplyView();

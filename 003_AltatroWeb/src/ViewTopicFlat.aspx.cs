@@ -52,14 +52,10 @@ namespace Altatro.Web
 					return;
 				}
 				
-				// The topic and replies are bound only on the first request. A postback from
-				// posting or adding a favourite redirects on success, so it does not render them
-				// again.
-				if(!IsPostBack)
-				{
-					TopicDataBind();
-					ReplyDataBind();
-				}
+				// The topic and replies are bound on every request, so a postback whose posting or
+				// favourite fails still shows them under the error text.
+				TopicDataBind();
+				ReplyDataBind();
 
 			}
 		}
@@ -111,9 +107,10 @@ namespace Altatro.Web
 			control.DataBind();
 			topicDiv.Controls.Add(control);
 			locationBar.BoardID=topic.BoardID;
-			// The reply title is pre-filled, e.g. topic "Hello" gives "Re: Hello"; the user may
-			// edit it before posting.
-			title.Value="Re: "+topic.Title;
+			// The reply title is pre-filled on the first request, e.g. topic "Hello" gives "Re: Hello";
+			// the user may edit it before posting.
+			if(!IsPostBack)
+				title.Value="Re: "+topic.Title;
 		}
 
 		private void ReplyDataBind()

@@ -156,6 +156,9 @@ namespace Altatro.Tests
 			http.Post(Http.Fields("content", word), "post");
 			Assert.EndsWith("/Altatro/PostNewLeaveWordOK.htm", http.Path);
 			Assert.Contains(word, http.Get(App + "ListLeaveWord.aspx"));
+			Http paging = new Http();
+			int pages = int.Parse(Regex.Match(paging.Get(App + "ListLeaveWord.aspx"), "</span> / ([0-9]+) 页").Groups[1].Value);
+			paging.Post(Http.Fields(), "pagingCtrl$next");
 			using (new Site(Web))
 				for (int i = 0; i < 10; i++) {
 					LeaveWord newer = new LeaveWord();
@@ -165,6 +168,8 @@ namespace Altatro.Tests
 				}
 			Assert.DoesNotContain(word, http.Get(App + "ListLeaveWord.aspx"));
 			Assert.Contains(word, http.Post(Http.Fields(), "pagingCtrl$next"));
+			paging.Click("pagingCtrl$go", Http.Fields("pagingCtrl$pageNo", pages.ToString()));
+			Assert.Contains("<span class=\"pageNo\">" + (pages + 1) + "</span>", paging.Post(Http.Fields(), "pagingCtrl$next"));
 		}
 
 		[Fact]
@@ -237,6 +242,21 @@ namespace Altatro.Tests
 			Assert.Equal("image/gif", response.Content.Headers.ContentType.MediaType);
 			byte[] gif = response.Content.ReadAsByteArrayAsync().Result;
 			Assert.Equal(100, gif[6] + gif[7] * 256);
+			Assert.InRange(Noise(App), 0.1, 1);
+		}
+
+		/// <summary>The share of a 400x200 code image that is not white when the query asks for no noise.</summary>
+		public static double Noise(string app)
+		{
+			byte[] gif = new HttpClient().GetByteArrayAsync(Http.Root + app + "PageCtrl/Security/ValidateCode.aspx?ImgWidth=400&ImgHeight=200&Fineness=100").Result;
+			using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(new System.IO.MemoryStream(gif))) {
+				int dark = 0;
+				for (int x = 0; x < image.Width; x++)
+					for (int y = 0; y < image.Height; y++)
+						if (image.GetPixel(x, y).GetBrightness() < 0.5)
+							dark++;
+				return (double)dark / (image.Width * image.Height);
+			}
 		}
 	}
 }

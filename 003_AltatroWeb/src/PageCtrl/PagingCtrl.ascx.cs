@@ -73,6 +73,7 @@ namespace Altatro.Web.PageCtrl
 					return;
 				}
 				ViewState["RecordCount"] = value;
+				ViewState.Remove("PageCount");
 			}
 		}
 
@@ -115,6 +116,7 @@ namespace Altatro.Web.PageCtrl
 					return;
 				}
 				ViewState["PageSize"] = value;
+				ViewState.Remove("PageCount");
 			}
 		}
 
@@ -122,8 +124,7 @@ namespace Altatro.Web.PageCtrl
 		{
 			get
 			{
-				// Cached once, so a later RecordCount or PageSize change does not alter it in that
-				// view state.
+				// Cached in view state until RecordCount or PageSize is set again.
 				if (ViewState["PageCount"] != null)
 				{
 					return (int) ViewState["PageCount"];

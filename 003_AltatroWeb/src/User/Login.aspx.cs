@@ -43,7 +43,10 @@ namespace Altatro.Web.User
 
 		private void Login_ServerClick(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			if (Session["ValidateCode"] == null || !validateCode.Value.ToUpper().Equals((string)Session["ValidateCode"]))
+			// A code is good for one try: it leaves the session as it is checked.
+			string code = (string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if (code == null || !validateCode.Value.ToUpper().Equals(code))
 				Response.Redirect("/Altatro/Error/ValidateCodeError.htm", true);
 			else
 			{
@@ -61,8 +64,10 @@ namespace Altatro.Web.User
 					return;
 				}
 				Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+				Application.Lock();
 				if (cachedOnlineUsers != null)
 					cachedOnlineUsers[Request.UserHostAddress] = UserName;
+				Application.UnLock();
 				Response.Redirect("/Altatro/User/LoginOK.htm", true);
 			}
 		}

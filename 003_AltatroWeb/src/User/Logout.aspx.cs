@@ -19,8 +19,10 @@ namespace Altatro.Web.User
 			RegUserService rus = new RegUserService();
 			rus.Logout();
 			Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+			Application.Lock();
 			if (cachedOnlineUsers != null)
 				cachedOnlineUsers[Request.UserHostAddress] = "";
+			Application.UnLock();
 		}
 
 		#region Web Form Designer generated code

@@ -61,7 +61,10 @@ namespace Altatro.Web.User
 
 		private void Post_ServerClick(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			if (Session["ValidateCode"] == null || !validateCode.Value.ToUpper().Equals((string)Session["ValidateCode"]))
+			// A code is good for one try: it leaves the session as it is checked.
+			string code = (string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if (code == null || !validateCode.Value.ToUpper().Equals(code))
 				Response.Redirect("/Altatro/Error/ValidateCodeError.htm", true);
 			else if (!newUserPwd.Value.Trim().Equals(confirm.Value.Trim()))
 				Response.Redirect("/Altatro/Error/UpdateUserInfoError.htm", true);

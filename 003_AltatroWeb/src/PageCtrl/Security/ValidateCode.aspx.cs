@@ -1,6 +1,8 @@
 namespace Altatro.Web.PageCtrl.Security
 {
 	using System;
+	using System.Collections.Specialized;
+	using System.Configuration;
 	using System.Drawing;
 	using System.Drawing.Drawing2D;
 	using System.Drawing.Imaging;
@@ -20,7 +22,12 @@ namespace Altatro.Web.PageCtrl.Security
 		#region qurey params
 
 		/// <summary>
-		/// Defaults used when the query string leaves a setting out.
+		/// How hard the code is to read is the site's choice, not the client's: length, noise, font and
+		/// position come from appSettings, the image size from the query string.
+		/// </summary>
+		private NameValueCollection settings = ConfigurationManager.AppSettings;
+		/// <summary>
+		/// Defaults used when the settings or the query string leave a value out.
 		/// </summary>
 		private int codeLen = 8;
 		/// <summary>
@@ -40,12 +47,12 @@ namespace Altatro.Web.PageCtrl.Security
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			if (Request["CodeLen"] != null)
+			if (settings["CodeLen"] != null)
 			{
 				// A value that does not parse throws to the caller, so no image is produced.
 				try
 				{
-					codeLen = Int32.Parse(Request["CodeLen"]);
+					codeLen = Int32.Parse(settings["CodeLen"]);
 				}
 				catch (Exception except)
 				{
@@ -59,11 +66,11 @@ namespace Altatro.Web.PageCtrl.Security
 				}
 			}
 			
-			if (Request["Fineness"] != null)
+			if (settings["Fineness"] != null)
 			{
 				try
 				{
-					fineness = Int32.Parse(Request["Fineness"]);
+					fineness = Int32.Parse(settings["Fineness"]);
 				}
 				catch (Exception except)
 				{
@@ -114,16 +121,16 @@ namespace Altatro.Web.PageCtrl.Security
 			}
 
 			// Taken as given with no check.
-			if (Request["FontFamily"] != null)
+			if (settings["FontFamily"] != null)
 			{
-				fontFamily = Request["FontFamily"];
+				fontFamily = settings["FontFamily"];
 			}
 
-			if	(Request["FontSize"] != null)
+			if	(settings["FontSize"] != null)
 			{
 				try
 				{
-					fontSize = Int32.Parse(Request["FontSize"]);
+					fontSize = Int32.Parse(settings["FontSize"]);
 				}
 				catch (Exception except)
 				{
@@ -137,12 +144,12 @@ namespace Altatro.Web.PageCtrl.Security
 				}
 			}
 
-			if (Request["FontStyle"] != null)
+			if (settings["FontStyle"] != null)
 			{
 				try
 				{
 					// 1 bold, 2 italic, 3 both, any other value regular; no range check.
-					fontStyle = Int32.Parse(Request["FontStyle"]);
+					fontStyle = Int32.Parse(settings["FontStyle"]);
 				}
 				catch (Exception except)
 				{
@@ -150,13 +157,13 @@ namespace Altatro.Web.PageCtrl.Security
 				}
 			}
 
-			if (Request["PosX"] != null)
+			if (settings["PosX"] != null)
 			{
 				try
 				{
 					// PosX and PosY are unchecked and can put the text partly or fully off the
 					// image.
-					posX = Int32.Parse(Request["PosX"]);
+					posX = Int32.Parse(settings["PosX"]);
 				}
 				catch (Exception except)
 				{
@@ -164,11 +171,11 @@ namespace Altatro.Web.PageCtrl.Security
 				}
 			}
 
-			if (Request["PosY"] != null)
+			if (settings["PosY"] != null)
 			{
 				try
 				{
-					posY = Int32.Parse(Request["PosY"]);
+					posY = Int32.Parse(settings["PosY"]);
 				}
 				catch (Exception except)
 				{
@@ -179,14 +186,15 @@ namespace Altatro.Web.PageCtrl.Security
 			// The code goes into Session before drawing, so a later check compares against the
 			// last image requested in this session.
 			string validateCode = CreateValidateCode();
-			Bitmap bitmap = new Bitmap(imgWidth, imgHeight);
+			using (Bitmap bitmap = new Bitmap(imgWidth, imgHeight))
+			{
+				// disturb
+				DisturbBitmap(bitmap);
+				// The text is drawn after the noise so the letters stay on top.
+				DrawValidateCode(bitmap, validateCode);
 
-			// disturb
-			DisturbBitmap(bitmap);
-			// The text is drawn after the noise so the letters stay on top.
-			DrawValidateCode(bitmap, validateCode);
-
-			bitmap.Save(Response.OutputStream, ImageFormat.Gif);
+				bitmap.Save(Response.OutputStream, ImageFormat.Gif);
+			}
 		}
 		#region Web 窗体设计器生成的代码
 		protected override void OnInit(EventArgs e)
@@ -268,9 +276,9 @@ namespace Altatro.Web.PageCtrl.Security
 		{
 			// Text drawn with the default size and a width of 128 can run past the right edge when
 			// the code is long.
-			Graphics graph = Graphics.FromImage(bitmap);
-			Font font = new Font(fontFamily, fontSize, GetFontStyle());
-			graph.DrawString(validateCode, font, Brushes.Black, posX, posY);
+			using (Graphics graph = Graphics.FromImage(bitmap))
+			using (Font font = new Font(fontFamily, fontSize, GetFontStyle()))
+				graph.DrawString(validateCode, font, Brushes.Black, posX, posY);
 		}
 
 		private FontStyle GetFontStyle()

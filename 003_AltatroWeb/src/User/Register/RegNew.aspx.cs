@@ -65,7 +65,10 @@ namespace Altatro.Web.User.Register
 
 		private void Register_ServerClick(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			if (Session["ValidateCode"] == null || !validate.Value.ToUpper().Equals((string)Session["ValidateCode"]))
+			// A code is good for one try: it leaves the session as it is checked.
+			string code = (string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if (code == null || !validate.Value.ToUpper().Equals(code))
 				Response.Redirect("/Altatro/Error/ValidateCodeError.htm", true);
 			else if (!userPwd.Value.Trim().Equals(confirm.Value.Trim()))
 				Response.Redirect("/Altatro/Error/RegNewError.htm", true);
@@ -89,8 +92,10 @@ namespace Altatro.Web.User.Register
 				RegUserService rus1 = new RegUserService();
 				rus1.UserLogin(newUser.UserName, newUserPwd, false);
 				Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+				Application.Lock();
 				if (cachedOnlineUsers != null)
 					cachedOnlineUsers[Request.UserHostAddress] = newUser.UserName;
+				Application.UnLock();
 				Response.Redirect("./RegNewOK.htm", true);
 			}
 		}
