@@ -31,7 +31,14 @@ namespace Altatro.WebForum
 			{
 				string userName=cookie.Values["Altatro.UserName"];
 				string userpwd=cookie.Values["Altatro.UserPassword"];
-				new RegUserService().UserLoginWithoutBox(userName,userpwd);
+				try
+				{
+					new RegUserService().UserLoginWithoutBox(userName,userpwd);
+				}
+				catch(Exception)
+				{
+					// A cookie from before a password change signs nobody in: the session is a guest's.
+				}
 
 			}
 

@@ -170,6 +170,7 @@ namespace Altatro.Tests
 			remembered.Get(App + "User/MallMail/ListMail.aspx");
 			Assert.EndsWith("/WebForum/Error/ListMailError.htm", remembered.Path);
 			Assert.DoesNotContain(">" + user + "<", remembered.Get(App + "User/WhosOnline.aspx"));
+			Assert.Contains("自由讨论", Http.RememberedAs(user, "changed1").Get(App + "ListBoard.aspx"));
 		}
 
 		[Fact]
@@ -290,6 +291,12 @@ namespace Altatro.Tests
 			Assert.Equal(2, moved.BoardID);
 			Assert.Equal(TopicLevel.Common, moved.Level);
 			Assert.False(moved.IsClassic);
+
+			http.Get(App + "Manage/default.aspx");
+			Sql(WebForum, "DELETE FROM Manager WHERE UserName='" + manager + "'");
+			http.Post(Http.Fields("topicID", topic.UniqueID.ToString(), "topicLevels", "Top"), "putTopicLevel");
+			Assert.EndsWith("/WebForum/Error/CanNotManageBoard.html", http.Path);
+			Assert.Equal(TopicLevel.Common, View(WebForum, topic.UniqueID).Level);
 		}
 
 		[Fact]
@@ -301,6 +308,7 @@ namespace Altatro.Tests
 			Assert.Equal("GIF8", System.Text.Encoding.ASCII.GetString(gif, 0, 4));
 			Assert.Equal(200, gif[6] + gif[7] * 256);
 			Assert.Equal(40, gif[8] + gif[9] * 256);
+			Assert.InRange(WebTests.Noise(App), 0.1, 1);
 		}
 	}
 }

@@ -177,10 +177,29 @@ namespace Altatro.WebForum.Html
 
 		protected override void Render(HtmlTextWriter writer)
 		{
-			System.IO.StreamWriter fileWriter = new System.IO.StreamWriter(Server.MapPath(HtmlFileName), false, System.Text.Encoding.UTF8);
-			base.Render(new FetchHtmlWriter(writer, fileWriter));
-			fileWriter.Flush();
-			fileWriter.Close();
+			// The page is written to a file of this request's own and then moved into place, so two
+			// requests rendering one topic do not share a file and no request reads half a page.
+			string tempFile = Server.MapPath("./Topic_" + topicID + "_" + Guid.NewGuid().ToString("N") + ".html");
+			try
+			{
+				using(System.IO.StreamWriter fileWriter = new System.IO.StreamWriter(tempFile, false, System.Text.Encoding.UTF8))
+				{
+					base.Render(new FetchHtmlWriter(writer, fileWriter));
+					fileWriter.Flush();
+				}
+				try
+				{
+					System.IO.File.Move(tempFile, Server.MapPath(HtmlFileName));
+				}
+				catch(System.IO.IOException)
+				{
+					// Another request has put the page there first.
+				}
+			}
+			finally
+			{
+				System.IO.File.Delete(tempFile);
+			}
 		}
 
 		#region 变量及常量

@@ -31,6 +31,13 @@ namespace Altatro.WebForum.Manage
 				Response.Redirect("../Error/CanNotManageBoard.html", true);
 			if(!IsPostBack)
 				Board_DataBind();
+			else
+			{
+				// A post back is a manager's too: the click handlers below check no rights.
+				Altatro.Classes.Forum.Board[] boards = (new Altatro.InterService.BoardService()).LoadManageBoard(Visitor.Current.UserName);
+				if(boards==null || boards.Length<=0)
+					Response.Redirect("../Error/CanNotManageBoard.html", true);
+			}
 		}
 
 		#region Web 窗体设计器生成的代码

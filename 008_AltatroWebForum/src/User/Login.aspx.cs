@@ -43,8 +43,11 @@ namespace Altatro.WebForum.User
 
 		private void Login_ServerClick(object sender, ImageClickEventArgs e)
 		{
-			if(Session["ValidateCode"]==null||
-				!validateCode.Value.ToUpper().Equals((string)Session["ValidateCode"]))
+			// A code is good for one try: it leaves the session as it is checked.
+			string code=(string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if(code==null ||
+				!validateCode.Value.ToUpper().Equals(code))
 			{
 				Response.Redirect("../Error/ValidateCodeError.htm",true);
 			}

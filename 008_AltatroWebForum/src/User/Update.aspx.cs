@@ -62,8 +62,11 @@ namespace Altatro.WebForum.User
 		}
 		private void Post_ServerClick(object sender, ImageClickEventArgs e)
 		{
-			if(Session["ValidateCode"]==null ||
-				!validateCode.Value.ToUpper().Equals((string)Session["ValidateCode"]))
+			// A code is good for one try: it leaves the session as it is checked.
+			string code=(string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if(code==null ||
+				!validateCode.Value.ToUpper().Equals(code))
 			{
 				Response.Redirect("../Error/ValidateCodeError.htm",true);
 			}

@@ -1,6 +1,8 @@
 namespace Altatro.WebForum.PageCtrl.Security
 {
 	using System;
+	using System.Collections.Specialized;
+	using System.Configuration;
 	using System.Drawing;
 	using System.Drawing.Imaging;
 	using System.Drawing.Drawing2D;
@@ -14,11 +16,11 @@ namespace Altatro.WebForum.PageCtrl.Security
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			if(Request["CodeLen"]!=null)
+			if(settings["CodeLen"]!=null)
 			{
 				try
 				{
-					codeLen = int.Parse(Request["CodeLen"]);
+					codeLen = int.Parse(settings["CodeLen"]);
 					if(codeLen<4 || codeLen>16)
 						throw new Exception("验证码长度必须在4到16之间");
 				}
@@ -27,11 +29,11 @@ namespace Altatro.WebForum.PageCtrl.Security
 					throw ex;
 				}
 			}
-			if(Request["Fineness"]!=null)
+			if(settings["Fineness"]!=null)
 			{
 				try
 				{
-					fineness = int.Parse(Request["Fineness"]);
+					fineness = int.Parse(settings["Fineness"]);
 					if(fineness<0 || fineness>100)
 						throw new Exception("图片清晰度必须在0到100之间");
 				}
@@ -66,13 +68,13 @@ namespace Altatro.WebForum.PageCtrl.Security
 					throw ex;
 				}
 			}
-			if(Request["FontFamily"]!=null)
-				fontFamily = Request["FontFamily"];
-			if(Request["FontSize"]!=null)
+			if(settings["FontFamily"]!=null)
+				fontFamily = settings["FontFamily"];
+			if(settings["FontSize"]!=null)
 			{
 				try
 				{
-					fontSize = int.Parse(Request["FontSize"]);
+					fontSize = int.Parse(settings["FontSize"]);
 					if(fontSize<8 || fontSize>72)
 						throw new Exception("字体大小必须在8到72之间");
 				}
@@ -81,33 +83,33 @@ namespace Altatro.WebForum.PageCtrl.Security
 					throw ex;
 				}
 			}
-			if(Request["FontStyle"]!=null)
+			if(settings["FontStyle"]!=null)
 			{
 				try
 				{
-					fontStyle = int.Parse(Request["FontStyle"]);
+					fontStyle = int.Parse(settings["FontStyle"]);
 				}
 				catch(Exception ex)
 				{
 					throw ex;
 				}
 			}
-			if(Request["PosX"]!=null)
+			if(settings["PosX"]!=null)
 			{
 				try
 				{
-					posX = int.Parse(Request["PosX"]);
+					posX = int.Parse(settings["PosX"]);
 				}
 				catch(Exception ex)
 				{
 					throw ex;
 				}
 			}
-			if(Request["PosY"]!=null)
+			if(settings["PosY"]!=null)
 			{
 				try
 				{
-					posY = int.Parse(Request["PosY"]);
+					posY = int.Parse(settings["PosY"]);
 				}
 				catch(Exception ex)
 				{
@@ -116,11 +118,13 @@ namespace Altatro.WebForum.PageCtrl.Security
 			}
 
 			string vCode = this.CreateValidateCode();
-			System.Drawing.Bitmap bitmap = new Bitmap(imgWidth, imgHeight);
-			this.DisturbBitmap(bitmap);
-			this.DrawValidateCode(bitmap, vCode);
+			using(System.Drawing.Bitmap bitmap = new Bitmap(imgWidth, imgHeight))
+			{
+				this.DisturbBitmap(bitmap);
+				this.DrawValidateCode(bitmap, vCode);
 
-			bitmap.Save(Response.OutputStream, ImageFormat.Gif);
+				bitmap.Save(Response.OutputStream, ImageFormat.Gif);
+			}
 		}
 
 		#region Web 窗体设计器生成的代码
@@ -179,9 +183,9 @@ namespace Altatro.WebForum.PageCtrl.Security
 
 		private void DrawValidateCode(Bitmap bitmap, string validateCode)
 		{
-			Graphics g = Graphics.FromImage(bitmap);
-			Font drawFont = new Font(this.fontFamily, this.fontSize, this.GetFontStyle());
-			g.DrawString(validateCode, drawFont, Brushes.Black, this.posX, this.posY);
+			using(Graphics g = Graphics.FromImage(bitmap))
+			using(Font drawFont = new Font(this.fontFamily, this.fontSize, this.GetFontStyle()))
+				g.DrawString(validateCode, drawFont, Brushes.Black, this.posX, this.posY);
 		}
 
 		private FontStyle GetFontStyle()
@@ -201,6 +205,8 @@ namespace Altatro.WebForum.PageCtrl.Security
 
 
 		#region 变量及常量
+		// 验证码的难易由站点决定：长度、清晰度、字体和位置取自 appSettings，图片大小取自查询字符串
+		private NameValueCollection settings = ConfigurationManager.AppSettings;
 		private int codeLen = 8;					//验证码长度
 		private int fineness = 80;					//图像清晰度(0-100% 越高越清晰)
 		private int imgWidth = 128;					//图片宽度

@@ -68,9 +68,12 @@ namespace Altatro.WebForum.User.Register
 
 		private void Register_ServerClick(object sender, ImageClickEventArgs e)
 		{
-			if(Session["ValidateCode"]==null||
+			// A code is good for one try: it leaves the session as it is checked.
+			string code=(string)Session["ValidateCode"];
+			Session.Remove("ValidateCode");
+			if(code==null||
 				!validate.Value.ToUpper().
-				Equals((string)Session["ValidateCode"]))
+				Equals(code))
 			{
 				Response.Redirect("../Error/ValidateCodeError.htm",true);
 			}
