@@ -18,10 +18,13 @@ namespace Altatro.InterService
             {
                 // A missing entry returns -1, so callers can tell "not stored yet" from a real
                 // count of zero; entries set this way may be evicted under memory pressure.
-                if (System.Web.HttpContext.Current.Cache["CountRegUser"] == null)
+                // Read once, so an entry evicted between a check and a second read cannot be unboxed
+                // as null.
+                object count = System.Web.HttpContext.Current.Cache["CountRegUser"];
+                if (count == null)
                     return -1;
                 else
-                    return (int)System.Web.HttpContext.Current.Cache["CountRegUser"]; 
+                    return (int)count; 
             }
             set { System.Web.HttpContext.Current.Cache["CountRegUser"] = value; }
         }

@@ -96,7 +96,12 @@ namespace Altatro.InterService
 		{
 			byte[] ret = new byte[ src.Length ];
 			for ( int i = 0; i < src.Length; ++ i )
+			{
+				// 一个字节放不下的字符（如汉字）：整个字符串按 UTF-8 取字节；其余密码的字节与原来的相同
+				if ( src[i] > 255 )
+					return System.Text.Encoding.UTF8.GetBytes( src );
 				ret[ i ] = Convert.ToByte( src[i] );
+			}
 			return ret;
 		}
 

@@ -152,6 +152,13 @@ namespace Altatro.Tests
 			string mail = newUser.Get(App + "User/MallMail/ListMail.aspx");
 			Assert.Contains("注册成功，谢谢您的支持", mail);
 			Assert.Contains("System", mail);
+
+			string chinese = NewName();
+			Classes.User.RegUser withChinesePassword = new Classes.User.RegUser(chinese);
+			withChinesePassword.EMail = chinese + "@test.example";
+			using (new Site(WebForum))
+				new RegUserService().RegisterNew(withChinesePassword, "密码secret");
+			Assert.Contains("注册成功，谢谢您的支持", Http.RememberedAs(chinese, "密码secret").Get(App + "User/MallMail/ListMail.aspx"));
 		}
 
 		[Fact]
