@@ -127,7 +127,6 @@ namespace Altatro.AccessTask
 			mail.ToUsers	= mail.ToUsers.Trim(';', ' ');
 
 			InsertNewMail( mail );
-			FetchMail_ContentID( mail );
 			InsertMail_List( mail.UniqueID, mail.FromUser.UserName, toUsers );
 		}
 
@@ -196,6 +195,7 @@ namespace Altatro.AccessTask
 			try
 			{
 				cmd.ExecuteNonQuery();
+				FetchMail_ContentID( mail, con );
 			}
 			catch( Exception e )
 			{
@@ -205,31 +205,17 @@ namespace Altatro.AccessTask
 			con.Close();
 		}
 
-		// 查询新插入数据表Mail_Content的记录，获取新的Mail_ContentID
-		private void FetchMail_ContentID( Mail mail )
+		// 查询新插入数据表Mail_Content的记录，获取新的Mail_ContentID：在插入它的同一连接上取 @@IDENTITY，
+		// 同时发信的其他用户（哪怕同一地址）插入的邮件不会混进来
+		private void FetchMail_ContentID( Mail mail, OleDbConnection con )
 		{
-			string sqlText = "";
-			sqlText += "SELECT MAX([Mail_ContentID]) FROM [Mail_Content] ";
-			sqlText += "WHERE [SessionIP]=@SessionIP";
-			OleDbConnection con = DBConnection.CreateInstance();
+			string sqlText = "SELECT @@IDENTITY";
 			OleDbCommand cmd = new OleDbCommand( sqlText, con );
-			cmd.Parameters.Add( new OleDbParameter( "@SessionIP", OleDbType.VarWChar, 64 ) );
-			cmd.Parameters["@SessionIP"].Value = Visitor.Current.IPAddress;
-			con.Open();
-			try
+			OleDbDataReader rdr = cmd.ExecuteReader();
+			if( rdr.Read() )
 			{
-				OleDbDataReader rdr = cmd.ExecuteReader();
-				if( rdr.Read() )
-				{
-					mail.UniqueID = rdr.GetInt32( 0 );
-				}
+				mail.UniqueID = rdr.GetInt32( 0 );
 			}
-			catch( Exception e )
-			{
-				con.Close();
-				throw e;
-			}
-			con.Close();
 		}
 
 		// 在数据表Mail_List中插入邮件的状态信息
@@ -281,7 +267,7 @@ namespace Altatro.AccessTask
 		public void Delete( int[] mail_ContentID, string toUser )
 		{
 			DeleteMail_List( mail_ContentID, toUser );
-			DeleteMail_Content();
+			DeleteMail_Content( mail_ContentID );
 		}
 
 		// 在数据表Mail_List中删除指定用户的邮件
@@ -313,18 +299,23 @@ namespace Altatro.AccessTask
 			con.Close();
 		}
 
-		// 清除没有任何用户阅读的邮件
-		private void DeleteMail_Content()
+		// 清除刚删除的邮件中没有任何用户阅读的邮件（别人刚插入、还没有收件人的邮件不在其中）
+		private void DeleteMail_Content( int[] mail_ContentIDs )
 		{
 			string sqlText = "";
 			sqlText += "DELETE FROM [Mail_Content] ";
-			sqlText += "WHERE [Mail_ContentID] NOT IN ( SELECT DISTINCT([Mail_ContentID]) FROM [Mail_List] )";
+			sqlText += "WHERE [Mail_ContentID]=@Mail_ContentID AND [Mail_ContentID] NOT IN ( SELECT DISTINCT([Mail_ContentID]) FROM [Mail_List] )";
 			OleDbConnection con = DBConnection.CreateInstance();
 			OleDbCommand cmd = new OleDbCommand( sqlText, con );
+			cmd.Parameters.Add( new OleDbParameter( "@Mail_ContentID", OleDbType.Integer ) );
 			con.Open();
 			try
 			{
-				cmd.ExecuteNonQuery();
+				for( int i=0; i<mail_ContentIDs.Length; i++ )
+				{
+					cmd.Parameters["@Mail_ContentID"].Value = mail_ContentIDs[i];
+					cmd.ExecuteNonQuery();
+				}
 			}
 			catch( Exception e )
 			{

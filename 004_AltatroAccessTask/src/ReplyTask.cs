@@ -104,13 +104,16 @@ namespace Altatro.AccessTask
 					PutObjectProperty( reply, dr ); 
 					// FromUser is always assigned by PutObjectProperty, so this branch always
 					// runs. Because the join is a LEFT JOIN, a poster missing from RegUser yields
-					// DBNull in EMail, PubNum, DelNum and RegTime, and these casts then throw.
+					// DBNull in EMail, PubNum, DelNum and RegTime; those are then left unset.
 					if ( (object) reply.FromUser != null )
 					{
-						reply.FromUser.EMail = (string) dr["EMail"];
-						reply.FromUser.PubNum = (int) dr["PubNum"];
-						reply.FromUser.DelNum = (int) dr["DelNum"];
-						reply.FromUser.RegTime = (DateTime) dr["RegTime"];
+						if ( !(dr["EMail"] is DBNull) )
+						{
+							reply.FromUser.EMail = (string) dr["EMail"];
+							reply.FromUser.PubNum = (int) dr["PubNum"];
+							reply.FromUser.DelNum = (int) dr["DelNum"];
+							reply.FromUser.RegTime = (DateTime) dr["RegTime"];
+						}
 						reply.Content = new TextContent((string) dr[COL_Content]);
 					}
 					list.Add(reply);

@@ -124,7 +124,8 @@ namespace Altatro.AccessTask {
 					// put topic
 					topic=new Topic();
 					PutObjectProperty(topic,odr);
-					if(topic.FromUser!=null) {
+					// An author missing from [RegUser] leaves the user columns DBNull and unset.
+					if(topic.FromUser!=null && !(odr["EMail"] is DBNull)) {
 						topic.FromUser.EMail=(string)odr["EMail"];
 						topic.FromUser.PubNum=(int)odr["PubNum"];
 						topic.FromUser.DelNum=(int)odr["DelNum"];

@@ -95,6 +95,14 @@ namespace Altatro.Tests
 			Assert.Contains("ViewTopic.aspx?BoardID=2&TopicID=" + topic.UniqueID, http.Get(App + "PostNewReplyOK.aspx?BoardID=2&TopicID=" + topic.UniqueID));
 			http.Get(App + "ViewTopic.aspx?BoardID=2&TopicID=999999");
 			Assert.EndsWith("/Altatro/Error/ViewTopicError.htm", http.Path);
+
+			string gone = NewUser(Web);
+			Topic orphan = NewTopic(Web, gone, 2);
+			NewReply(Web, gone, orphan.UniqueID, "作者已删除");
+			Sql(Web, "DELETE FROM RegUser WHERE UserName='" + gone + "'");
+			html = http.Get(App + "ViewTopic.aspx?BoardID=2&TopicID=" + orphan.UniqueID);
+			Assert.Contains("<h2 class=\"topicTitle\">" + orphan.Title + "</h2>", html);
+			Assert.Contains("作者已删除", html);
 		}
 
 		[Fact]

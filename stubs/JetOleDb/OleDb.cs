@@ -2,7 +2,8 @@
 // the members part 004 calls, doing the work on a SQLite file through Mono.Data.Sqlite. They keep
 // the Jet behaviour 004's SQL relies on: parameters bind by position in the order their names
 // first appear in the text (a name used twice is one parameter), True is -1 and False 0, integers
-// come back as Int32, and SELECT TOP n, Now() and EXEC [saved query] are understood. The types
+// come back as Int32, and SELECT TOP n, Now(), @@IDENTITY (the last counter this connection
+// inserted) and EXEC [saved query] are understood. The types
 // live in their own assembly, so they never meet the OleDb types of Mono's System.Data.
 using System;
 using System.Collections;
@@ -119,6 +120,7 @@ namespace System.Data.OleDb
 			Match top = Top.Match(sql);
 			if (top.Success)
 				sql = "SELECT " + sql.Substring(top.Length).TrimEnd().TrimEnd(';') + " LIMIT " + top.Groups[1].Value;
+			sql = Regex.Replace(sql, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bNow\(\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bFalse\b", "0", RegexOptions.IgnoreCase);
 			sql = Regex.Replace(sql, @"\bTrue\b", "-1", RegexOptions.IgnoreCase);
