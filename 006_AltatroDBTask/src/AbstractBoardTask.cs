@@ -16,8 +16,8 @@ namespace Altatro.DBTask {
     /// <summary>
     /// List all <see cref="Board"/>s that have been assigned to a
     /// <see cref="BoardClass"/>. If the boardClassID is set to -1,
-    /// list all <see cref="Board"/>s that have not been assigned
-    /// to any <see cref="BoardClass"/> by ordering by SortID.
+    /// list the <see cref="Board"/>s of every <see cref="BoardClass"/>
+    /// by ordering by SortID.
     /// </summary>
     /// <param name="boardClassID"></param>
     /// <returns></returns>

@@ -71,13 +71,13 @@ namespace Altatro.Tests
 			Assert.EndsWith("/Html/Topic_" + topic.UniqueID + ".html", http.Path);
 
 			byte[] gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACwAAAAAAQABAAACAkQBADs=");
-			http.Post(Http.Fields("title", "Re: hi", "content", "我的回复"), "post", "pic.gif", gif, "image/gif");
+			http.Post(Http.Fields("title", "Re: hi", "content", "我的回复 &copy;"), "post", "pic.gif", gif, "image/gif");
 			Assert.EndsWith("/WebForum/Html/PostNewReplyOK.aspx", http.Path);
 			Assert.Contains("ViewTopic.aspx?TopicID=" + topic.UniqueID, http.Html);
 			Assert.False(File.Exists(staticFile));
 
 			string html = http.Get(page);
-			Assert.Contains("我的回复", html);
+			Assert.Contains("我的回复 &amp;copy;", html);
 			string link = Regex.Match(html, "href=\"([^\"]*Uploads/Users/" + user + "_[^\"]*pic.gif)\"").Groups[1].Value;
 			Assert.Equal(gif, new HttpClient().GetByteArrayAsync(Http.Root + link).Result);
 		}

@@ -38,6 +38,9 @@ namespace Altatro.Classes.Message
 				ch = content[i];
 				switch (ch)
 				{
+					case '&':
+						res += "&amp;";
+						break;
 					case '<':
 						res += "&lt;";
 						break;
