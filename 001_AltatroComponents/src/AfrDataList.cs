@@ -12,7 +12,7 @@ namespace Altatro.Components
 		private ITemplate headerTemplate = null;
 		private ITemplate itemTemplate = null;
 		private IList dataSource = null;
-		private const string VK_StartIndex = "StartIndex";
+		private const string VK_PageNo = "StartIndex";
 		private const string VK_PageSize = "PageSize";
         public int PageNo
         {
@@ -20,14 +20,14 @@ namespace Altatro.Components
             {
 				// The page number is stored in ViewState under the key "StartIndex" and is
 				// 1-based. If nothing has been stored yet, this returns page 1.
-				if(ViewState[VK_StartIndex]==null) return 1;
-				else return (int)ViewState[VK_StartIndex] ;
+				if(ViewState[VK_PageNo]==null) return 1;
+				else return (int)ViewState[VK_PageNo] ;
             }
             set
             {
 				// The setter clamps values below 1 up to 1. It never clamps against PageCount, so
 				// a page past the end is possible and shows no items.
-				ViewState[VK_StartIndex]=(value<1)?1:value;
+				ViewState[VK_PageNo]=(value<1)?1:value;
             }
         }
         public int PageSize
@@ -182,7 +182,7 @@ namespace Altatro.Components
 			EnsureChildControls();
 			base.DataBind();
 		}
-		public void PervPage()
+		public void PrevPage()
 		{
 			// This stops at page 1. The rebind still happens, so DataSource has to be set before
 			// this call.

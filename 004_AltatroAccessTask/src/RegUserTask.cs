@@ -19,7 +19,7 @@ namespace Altatro.AccessTask
 	public class RegUserTask : AbstractRegUserTask
 	{
 		public const string COL_UserName = "UserName";
-		public const string COL_Password = "Passwrod";
+		public const string COL_Password = "Password";
 		public const string COL_EMail = "EMail";
 		public const string COL_PubNum = "PubNum";
 		public const string COL_DelNum = "DelNum";

@@ -76,7 +76,7 @@ namespace Altatro.WebForum.PageCtrl
 
 		private void Prev_ServerClick(object sender, ImageClickEventArgs e)
 		{
-			afrDataList.PervPage();
+			afrDataList.PrevPage();
 			PageNo=afrDataList.PageNo;
 		}
 
