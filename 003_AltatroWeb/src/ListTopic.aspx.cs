@@ -116,7 +116,7 @@ namespace Altatro.Web
 		{
 			get
 			{
-				return 32;
+				return UploadService.MAX_FILE_SIZE;
 			}
 		}
 

@@ -141,7 +141,7 @@ namespace Altatro.Web
 		
 		protected int MaxFileSize
 		{
-			get { return 32; }
+			get { return UploadService.MAX_FILE_SIZE; }
 		}
 		#endregion
 

@@ -26,11 +26,11 @@ namespace Altatro.WebForum
 
 		protected void Session_Start(Object sender, EventArgs e)
 		{
-			HttpCookie cookie=Request.Cookies["Altatro.UserCookie"];
+			HttpCookie cookie=Request.Cookies[RegUserService.CK_UserCookie];
 			if(cookie!=null)
 			{
-				string userName=cookie.Values["Altatro.UserName"];
-				string userpwd=cookie.Values["Altatro.UserPassword"];
+				string userName=cookie.Values[RegUserService.CK_UserName];
+				string userpwd=cookie.Values[RegUserService.CK_UserPassword];
 				try
 				{
 					new RegUserService().UserLoginWithoutBox(userName,userpwd);
@@ -72,7 +72,7 @@ namespace Altatro.WebForum
 
 		protected void Session_End(Object sender, EventArgs e)
 		{
-			string userName=Session["UserName"] as string;
+			string userName=Session[Visitor.SK_UserName] as string;
 			if(userName==null)
 				new OnlineUserService(Application).RemoveUserName(
 					"Guest", Session.SessionID);

@@ -53,7 +53,7 @@ namespace Altatro.WebForum
 		{
 			pagingCtrl.CtrlDataList=afrDataList;
 			afrDataList.DataSource=
-				new LeaveWordService().ListLWord(1024);
+				new LeaveWordService().ListLWord(LeaveWordService.MAX_RECORD);
 			afrDataList.DataBind();
 		}
 

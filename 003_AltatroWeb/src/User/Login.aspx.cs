@@ -63,7 +63,7 @@ namespace Altatro.Web.User
 					Response.Write(ex.Message);
 					return;
 				}
-				Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+				Hashtable cachedOnlineUsers = (Hashtable)Application[Global.KEY_ONLINEUSERS];
 				Application.Lock();
 				if (cachedOnlineUsers != null)
 					cachedOnlineUsers[Request.UserHostAddress] = UserName;

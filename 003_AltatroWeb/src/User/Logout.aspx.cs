@@ -18,7 +18,7 @@ namespace Altatro.Web.User
 		{
 			RegUserService rus = new RegUserService();
 			rus.Logout();
-			Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+			Hashtable cachedOnlineUsers = (Hashtable)Application[Global.KEY_ONLINEUSERS];
 			Application.Lock();
 			if (cachedOnlineUsers != null)
 				cachedOnlineUsers[Request.UserHostAddress] = "";

@@ -121,7 +121,7 @@ namespace Altatro.WebForum.Html
 		{
 			get
 			{
-				return 32;
+				return UploadService.MAX_FILE_SIZE;
 			}
 		}
 		#endregion

@@ -91,7 +91,7 @@ namespace Altatro.Web.User.Register
 				}
 				RegUserService rus1 = new RegUserService();
 				rus1.UserLogin(newUser.UserName, newUserPwd, false);
-				Hashtable cachedOnlineUsers = (Hashtable)Application["OnlineUsers"];
+				Hashtable cachedOnlineUsers = (Hashtable)Application[Global.KEY_ONLINEUSERS];
 				Application.Lock();
 				if (cachedOnlineUsers != null)
 					cachedOnlineUsers[Request.UserHostAddress] = newUser.UserName;
