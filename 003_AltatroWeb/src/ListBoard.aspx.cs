@@ -69,9 +69,8 @@ namespace Altatro.Web
 				if (boardClassID != -1 && boardClassList[i].UniqueID != boardClassID)
 					//当启用单一论坛类别视图时
 					continue;
-				UserControl newBoardClassView_ascx = new BoardClassView();
-				newBoardClassView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/BoardClassView.ascx");
-				((BoardClassView)newBoardClassView_ascx).ThisBoardClass = boardClassList[i];
+				BoardClassView newBoardClassView_ascx = (BoardClassView)LoadControl("/Altatro/PageCtrl/BoardClassView.ascx");
+				newBoardClassView_ascx.ThisBoardClass = boardClassList[i];
 				boardClassHash.Add(boardClassList[i].UniqueID, newBoardClassView_ascx);
 				newBoardClassView_ascx.DataBind();
 				boardClassDiv.Controls.Add(newBoardClassView_ascx);
@@ -87,9 +86,8 @@ namespace Altatro.Web
 				if (boardClassID != -1 && boardList[i].BoardClassID != boardClassID)
 					//当启用单一论坛类别视图时
 					continue;
-				UserControl newBoardView_ascx = new BoardView();
-				newBoardView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/BoardView.ascx");
-				((BoardView)newBoardView_ascx).ThisBoard = boardList[i];
+				BoardView newBoardView_ascx = (BoardView)LoadControl("/Altatro/PageCtrl/BoardView.ascx");
+				newBoardView_ascx.ThisBoard = boardList[i];
 				newBoardView_ascx.DataBind();
 				int newBoardClassID = boardList[i].BoardClassID;
 				((BoardClassView)boardClassHash[newBoardClassID]).BoardDiv.Controls.Add(newBoardView_ascx);

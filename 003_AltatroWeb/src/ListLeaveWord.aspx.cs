@@ -54,9 +54,8 @@ namespace Altatro.Web
 			pagingCtrl.RecordCount = leaveWordList.Length;
 			for (int i = startPos; i < startPos + pageSize && i < leaveWordList.Length; i ++)
 			{
-				UserControl newLeaveWordView_ascx = new LeaveWordView();
-				newLeaveWordView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/MessageView/LeaveWordView.ascx");
-				((LeaveWordView)newLeaveWordView_ascx).ThisLeaveWord = leaveWordList[i];
+				LeaveWordView newLeaveWordView_ascx = (LeaveWordView)LoadControl("/Altatro/PageCtrl/MessageView/LeaveWordView.ascx");
+				newLeaveWordView_ascx.ThisLeaveWord = leaveWordList[i];
 				newLeaveWordView_ascx.DataBind();
 				leaveWordDiv.Controls.Add(newLeaveWordView_ascx);
 			}

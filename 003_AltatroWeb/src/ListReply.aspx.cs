@@ -67,9 +67,8 @@ namespace Altatro.Web
 			Reply[] replyList = rs.ListReply(topicID);
 			for (int i = 0; i < replyList.Length; i ++)
 			{
-				UserControl newReplyRowView_ascx = new ReplyRowView();
-				newReplyRowView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/MessageView/ReplyRowView.ascx");
-				((ReplyRowView)newReplyRowView_ascx).ThisReply = replyList[i];
+				ReplyRowView newReplyRowView_ascx = (ReplyRowView)LoadControl("/Altatro/PageCtrl/MessageView/ReplyRowView.ascx");
+				newReplyRowView_ascx.ThisReply = replyList[i];
 				newReplyRowView_ascx.DataBind();
 				if (CommonService.IsTodayMessage(replyList[i].PostTime))
 					todayReplysDiv.Controls.Add(newReplyRowView_ascx);

@@ -87,9 +87,8 @@ namespace Altatro.Web
 			pagingCtrl.RecordCount = topicList.Length;
 			for (int i = startPos; i < startPos + pageSize && i < topicList.Length; i ++)
 			{
-				UserControl newTopicRowView_ascx = new TopicRowView();
-				newTopicRowView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
-				((TopicRowView)newTopicRowView_ascx).ThisTopic = topicList[i];
+				TopicRowView newTopicRowView_ascx = (TopicRowView)LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
+				newTopicRowView_ascx.ThisTopic = topicList[i];
 				newTopicRowView_ascx.DataBind();
 				topicDiv.Controls.Add(newTopicRowView_ascx);
 			}

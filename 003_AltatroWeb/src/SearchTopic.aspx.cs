@@ -70,9 +70,8 @@ namespace Altatro.Web
 			{
 				if(i>=topics.Length)
 					break;
-				UserControl control=new TopicRowView();
-				control=(UserControl)LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
-				((TopicRowView)control).ThisTopic=topics[i];
+				TopicRowView control=(TopicRowView)LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
+				control.ThisTopic=topics[i];
 				control.DataBind();
 				topicsDiv.Controls.Add(control);
 			}

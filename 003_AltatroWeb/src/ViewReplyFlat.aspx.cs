@@ -98,11 +98,8 @@ namespace Altatro.Web
 			// The start position (one reply a page) is the array index, clamped to 0..Length-1.
 			startPos=Math.Max(0,Math.Min(startPos,replies.Length-1));
 			
-			UserControl reply=new MessageView.ReplyView();
-			// The control built by new is replaced here; only a control made by LoadControl gets
-			// its .ascx markup.
-			reply=(UserControl)LoadControl("/Altatro/PageCtrl/MessageView/ReplyView.ascx");
-			((MessageView.ReplyView)reply).ThisReply=replies[startPos];
+			MessageView.ReplyView reply=(MessageView.ReplyView)LoadControl("/Altatro/PageCtrl/MessageView/ReplyView.ascx");
+			reply.ThisReply=replies[startPos];
 			reply.DataBind();
 			replyDiv.Controls.Add(reply);
 		}

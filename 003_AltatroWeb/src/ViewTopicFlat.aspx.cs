@@ -99,11 +99,8 @@ namespace Altatro.Web
 			
 			//添加主题帖
 			
-			UserControl control=new TopicView();
-			// LoadControl is required so the .ascx markup is attached; the object from new is
-			// discarded.
-			control=(UserControl)LoadControl("/Altatro/PageCtrl/MessageView/TopicView.ascx");
-			((TopicView)control).ThisTopic=topic;
+			TopicView control=(TopicView)LoadControl("/Altatro/PageCtrl/MessageView/TopicView.ascx");
+			control.ThisTopic=topic;
 			control.DataBind();
 			topicDiv.Controls.Add(control);
 			locationBar.BoardID=topic.BoardID;
@@ -123,9 +120,8 @@ namespace Altatro.Web
 				return;
 			for(int i=0;i<replies.Length;i++)
 			{
-				UserControl control=new ReplyView();
-				control=(UserControl)LoadControl("/Altatro/PageCtrl/MessageView/ReplyView.ascx");
-				((ReplyView)control).ThisReply=replies[i];
+				ReplyView control=(ReplyView)LoadControl("/Altatro/PageCtrl/MessageView/ReplyView.ascx");
+				control.ThisReply=replies[i];
 				control.DataBind();
 				replyArrayDiv.Controls.Add(control);
 			}

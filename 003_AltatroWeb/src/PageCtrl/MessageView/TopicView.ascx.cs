@@ -74,13 +74,8 @@ namespace Altatro.Web.PageCtrl.MessageView
                 return;
 			}
 
-			UserControl ctrl;
-
-			// The instance made here only serves to call LoadControl, which returns the control
-			// built from the .ascx with its markup children.
-			ctrl = new TextContentView();
-			ctrl = (UserControl) ctrl.LoadControl("/Altatro/PageCtrl/MessageView/TextContentView.ascx");
-			((TextContentView) ctrl).ThisContent = (TextContent) topic.Content;
+			TextContentView ctrl = (TextContentView) LoadControl("/Altatro/PageCtrl/MessageView/TextContentView.ascx");
+			ctrl.ThisContent = (TextContent) topic.Content;
 			ctrl.DataBind();
 			contentViewSpan.Controls.Add(ctrl);
 		}

@@ -60,9 +60,8 @@ namespace Altatro.Web.User.Favorite
 
 			for (int i=0; i < topics.Length; i++)
 			{
-				UserControl ctrl = new FavoriteRowView();
-				ctrl = (UserControl) ctrl.LoadControl("/Altatro/PageCtrl/MessageView/FavoriteRowView.ascx");
-				((FavoriteRowView) ctrl).ThisTopic = topics[i];
+				FavoriteRowView ctrl = (FavoriteRowView) LoadControl("/Altatro/PageCtrl/MessageView/FavoriteRowView.ascx");
+				ctrl.ThisTopic = topics[i];
 				ctrl.DataBind();
 				topicsDiv.Controls.Add(ctrl);
 			}
@@ -73,11 +72,11 @@ namespace Altatro.Web.User.Favorite
 			// With nothing ticked an empty array is still passed on.
 			ArrayList uniqueIDs = new ArrayList();
 
-			foreach (UserControl ctrl in topicsDiv.Controls)
+			foreach (FavoriteRowView ctrl in topicsDiv.Controls)
 			{
-				if (((FavoriteRowView) ctrl).IsChecked)
+				if (ctrl.IsChecked)
 				{
-					uniqueIDs.Add(((FavoriteRowView) ctrl).ThisTopic.UniqueID);
+					uniqueIDs.Add(ctrl.ThisTopic.UniqueID);
 				}
 			}
 

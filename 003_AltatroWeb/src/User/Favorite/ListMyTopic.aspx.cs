@@ -64,11 +64,8 @@ namespace Altatro.Web.User.Favorite
 			// The loop stops at the list end, so the last page can be short.
 			for (int i = startPos; i < startPos + pageSize && i < myTopics.Length ; i++)
 			{
-				UserControl ctrl;
-
-				ctrl = new TopicRowView();
-				ctrl = (UserControl) ctrl.LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
-				((TopicRowView)ctrl).ThisTopic = myTopics[i];
+				TopicRowView ctrl = (TopicRowView) LoadControl("/Altatro/PageCtrl/MessageView/TopicRowView.ascx");
+				ctrl.ThisTopic = myTopics[i];
 				ctrl.DataBind();
 				topicDiv.Controls.Add(ctrl);
 			}

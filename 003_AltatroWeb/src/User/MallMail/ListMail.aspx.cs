@@ -64,9 +64,8 @@ namespace Altatro.Web.User.MallMail
 			
 			for (int i=0; i < mail.Length; i++)
 			{
-				UserControl ctrl = new MailRowView();
-				ctrl = (UserControl) ctrl.LoadControl("/Altatro/PageCtrl/MessageView/MailRowView.ascx");
-				((MailRowView) ctrl).ThisMail = mail[i];
+				MailRowView ctrl = (MailRowView) LoadControl("/Altatro/PageCtrl/MessageView/MailRowView.ascx");
+				ctrl.ThisMail = mail[i];
 				ctrl.DataBind();
 
 				// Mail the visitor sent goes to the sent list, all other mail to the received
@@ -87,19 +86,19 @@ namespace Altatro.Web.User.MallMail
 			ArrayList uniqueIDs = new ArrayList();
 
 			// Both lists are read so ticks in either are deleted.
-			foreach (UserControl ctrl in giveMeMailDiv.Controls)
+			foreach (MailRowView ctrl in giveMeMailDiv.Controls)
 			{
-				if (((MailRowView) ctrl).IsChecked)
+				if (ctrl.IsChecked)
 				{
-					uniqueIDs.Add(((MailRowView) ctrl).ThisMail.UniqueID);
+					uniqueIDs.Add(ctrl.ThisMail.UniqueID);
 				}
 			}
 
-			foreach (UserControl ctrl in myPostedMailDiv.Controls)
+			foreach (MailRowView ctrl in myPostedMailDiv.Controls)
 			{
-				if (((MailRowView) ctrl).IsChecked)
+				if (ctrl.IsChecked)
 				{
-					uniqueIDs.Add(((MailRowView) ctrl).ThisMail.UniqueID);
+					uniqueIDs.Add(ctrl.ThisMail.UniqueID);
 				}
 			}
 

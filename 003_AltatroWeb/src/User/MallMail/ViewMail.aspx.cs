@@ -46,9 +46,8 @@ namespace Altatro.Web.User.MallMail
 			Mail thisMail = ms.View(mail_ContentID);
 			title = thisMail.Title;
 			fromUser = thisMail.FromUser.UserName;
-			UserControl newMailView_ascx = new MailView();
-			newMailView_ascx = (UserControl)LoadControl("/Altatro/PageCtrl/MessageView/MailView.ascx");
-			((MailView)newMailView_ascx).ThisMail = thisMail;
+			MailView newMailView_ascx = (MailView)LoadControl("/Altatro/PageCtrl/MessageView/MailView.ascx");
+			newMailView_ascx.ThisMail = thisMail;
 			newMailView_ascx.DataBind();
 			giveMeMailDiv.Controls.Add(newMailView_ascx);
 		}

@@ -50,10 +50,8 @@ namespace Altatro.WebForum.User.MallMail
 			this.title=mail.Title;
 			this.fromUser=mail.FromUser.UserName;
 
-			UserControl uc=new MailView();
-			uc=
-				(UserControl)uc.LoadControl("~/PageCtrl/MessageView/MailView.ascx");
-			((MailView)uc).ThisMail=mail;
+			MailView uc=(MailView)LoadControl("~/PageCtrl/MessageView/MailView.ascx");
+			uc.ThisMail=mail;
 			uc.DataBind();
 			giveMeMailDiv.Controls.Add(uc);
 		}
