@@ -105,7 +105,7 @@ namespace Altatro.AccessTask
 					// FromUser is always assigned by PutObjectProperty, so this branch always
 					// runs. Because the join is a LEFT JOIN, a poster missing from RegUser yields
 					// DBNull in EMail, PubNum, DelNum and RegTime; those are then left unset.
-					if ( (object) reply.FromUser != null )
+					if ( reply.FromUser != null )
 					{
 						if ( !(dr["EMail"] is DBNull) )
 						{

@@ -19,7 +19,7 @@ namespace Altatro.Web.PageCtrl.Security
 	/// </summary>
 	public class ValidateCode : System.Web.UI.Page
 	{
-		#region qurey params
+		#region query params
 
 		/// <summary>
 		/// How hard the code is to read is the site's choice, not the client's: length, noise, font and
@@ -61,8 +61,7 @@ namespace Altatro.Web.PageCtrl.Security
 
 				if (codeLen < 4 || codeLen > 16)
 				{
-					Exception except = new Exception("验证码长度必须在4到16之间");
-					throw except;
+					throw new Exception("验证码长度必须在4到16之间");
 				}
 			}
 			
@@ -79,8 +78,7 @@ namespace Altatro.Web.PageCtrl.Security
 				
 				if (fineness < 0 || fineness > 100 )
 				{
-					Exception except = new Exception("图片清晰度必须在0到100之间");
-					throw except;
+					throw new Exception("图片清晰度必须在0到100之间");
 				}
 			}
 				
@@ -97,8 +95,7 @@ namespace Altatro.Web.PageCtrl.Security
 
 				if (imgWidth < 16 || imgWidth > 480)
 				{
-					Exception except = new Exception("图片宽度必须在16到480之间");
-					throw except;
+					throw new Exception("图片宽度必须在16到480之间");
 				}
 			}
 			
@@ -115,8 +112,7 @@ namespace Altatro.Web.PageCtrl.Security
 
 				if (imgHeight < 16 || imgHeight > 320)
 				{
-					Exception except = new Exception("图片高度必须在16到320之间");
-					throw except;
+					throw new Exception("图片高度必须在16到320之间");
 				}
 			}
 
@@ -139,8 +135,7 @@ namespace Altatro.Web.PageCtrl.Security
 
 				if (fontSize < 8 || fontSize > 72)
 				{
-					Exception except = new Exception("字体大小必须在8到72之间");
-					throw except;
+					throw new Exception("字体大小必须在8到72之间");
 				}
 			}
 

@@ -32,8 +32,8 @@ namespace Altatro.WebForum.User.MallMail
 		}
 		
 		/// <summary>
-		///		设计器支持所需的手法 - 不要使用代码编辑器修改
-		///		此手法的内容。
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
 		/// </summary>
 		private void InitializeComponent()
 		{    
