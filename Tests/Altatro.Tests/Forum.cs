@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Altatro.Tests
 {
-	/// <summary>Makes users and topics for the tests through the first commit's own services.</summary>
+	/// <summary>Makes users and topics for the tests through the forum's own services.</summary>
 	public static class Forum
 	{
 		public const string WebForum = "008_AltatroWebForum", Web = "003_AltatroWeb";

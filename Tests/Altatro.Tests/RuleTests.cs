@@ -9,7 +9,7 @@ using static Altatro.Tests.Forum;
 
 namespace Altatro.Tests
 {
-	/// <summary>The rules the jobs rest on, through the first commit's services and data layer.</summary>
+	/// <summary>The rules the jobs rest on, through the forum's services and data layer.</summary>
 	public class RuleTests
 	{
 		private static Board Board(int boardID)

@@ -10,7 +10,7 @@ using Altatro.Classes.User;
 namespace Altatro.Tests
 {
 	/// <summary>
-	/// Runs the first commit's services in this process against a started app's database: an HTTP
+	/// Runs the forum's services in this process against a started app's database: an HTTP
 	/// context for the app's folder, with a session of its own (signed in as userName when given).
 	/// </summary>
 	public class Site : IDisposable

@@ -11,8 +11,8 @@ using static Altatro.Tests.Forum;
 namespace Altatro.Tests
 {
 	/// <summary>
-	/// Each AltatroWeb (003) job over HTTP. This app signs in only through its code-guarded pages, so a
-	/// signed-in user's part of a job runs through the first commit's services (see ../shared/PLATFORM.md).
+	/// Each AltatroWeb (003) job over HTTP. This app signs in only through its code-guarded pages, whose code image a
+	/// test cannot read, so a signed-in user's part of a job runs through the forum's services.
 	/// </summary>
 	public class WebTests
 	{
