@@ -53,7 +53,7 @@ namespace Altatro.WebForum
 		{
 			pagingCtrl.CtrlDataList=afrDataList;
 			afrDataList.DataSource=
-				new LeaveWordService().ListLWord(LeaveWordService.MAX_RECORD);
+				new LeaveWordService().List();
 			afrDataList.DataBind();
 		}
 
