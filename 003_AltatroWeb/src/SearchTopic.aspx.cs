@@ -87,7 +87,8 @@ namespace Altatro.Web
 			
 			TopicService topicService=new TopicService();
 			topicService.Search(key.Value.Trim());
-			// A new search starts again at the first page.
+			// A new search starts again at the first page, and the pager shows it.
+			pagingCtrl.PageNo=1;
 			TopicDataBind(0,pagingCtrl.PageSize);
 		}
 		#endregion

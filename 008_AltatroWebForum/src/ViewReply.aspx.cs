@@ -62,7 +62,12 @@ namespace Altatro.WebForum
 		private void Reply_DataBind()
 		{
 			pagingCtrl.CtrlDataList = replyList;
-			this.replyList.DataSource = (new Altatro.InterService.ReplyService()).ViewReply(topicID);
+			Altatro.Classes.Message.Reply[] replies = (new Altatro.InterService.ReplyService()).ViewReply(topicID);
+			// The first request opens on the page of the reply asked for; post backs keep the pager's page.
+			for(int i=0;!IsPostBack && i<replies.Length;i++)
+				if(replies[i].UniqueID==replyID)
+					replyList.PageNo=i+1;
+			this.replyList.DataSource = replies;
 			this.replyList.DataBind();
 		}
 	}

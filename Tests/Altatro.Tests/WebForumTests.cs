@@ -34,6 +34,8 @@ namespace Altatro.Tests
 				}
 			Assert.DoesNotContain(word, guest.Get(App + "ListLeaveWord.aspx"));
 			Assert.Contains(word, guest.Post(Http.Fields(), "pagingCtrl$next"));
+			guest.Get(App + "ListLeaveWord.aspx");
+			Assert.Contains(word, guest.Click("pagingCtrl$goTo", Http.Fields("pagingCtrl$pageNo", "2")));
 		}
 
 		[Fact]
@@ -118,12 +120,15 @@ namespace Altatro.Tests
 			Topic topic = NewTopic(WebForum, user, 1);
 			NewReply(WebForum, user, topic.UniqueID, "第一个回复");
 			NewReply(WebForum, user, topic.UniqueID, "第二个回复");
+			Reply second;
+			using (new Site(WebForum))
+				second = Array.Find(new ReplyService().ListReply(topic.UniqueID), r => r.Title == "Re 第二个回复");
 			Http http = new Http();
-			string first = http.Get(App + "Html/ViewReply.aspx?ReplyID=1&TopicID=" + topic.UniqueID);
-			Assert.Contains("第一个回复", first);
-			Assert.DoesNotContain("第二个回复", first);
-			Assert.Contains("第二个回复", http.Post(Http.Fields(), "pagingCtrl$next"));
+			string html = http.Get(App + "Html/ViewReply.aspx?ReplyID=" + second.UniqueID + "&TopicID=" + topic.UniqueID);
+			Assert.Contains("第二个回复", html);
+			Assert.DoesNotContain("第一个回复", html);
 			Assert.Contains("第一个回复", http.Post(Http.Fields(), "pagingCtrl$prev"));
+			Assert.Contains("第二个回复", http.Post(Http.Fields(), "pagingCtrl$next"));
 		}
 
 		[Fact]

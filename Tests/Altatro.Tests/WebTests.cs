@@ -152,6 +152,9 @@ namespace Altatro.Tests
 			Assert.Equal(1, Rows(http.Post(Http.Fields(), "pagingCtrl$next"), "topicRow"));
 			Assert.Equal(1, Rows(http.Post(Http.Fields(), "pagingCtrl$next"), "topicRow"));
 			Assert.Equal(1, Rows(http.Post(Http.Fields("key", "  "), "post"), "topicRow"));
+			string again = http.Post(Http.Fields("key", word + " 7"), "post");
+			Assert.Equal(1, Rows(again, "topicRow"));
+			Assert.Contains("1</span> / 1 页", again);
 			Assert.Equal(20, Rows(http.Post(Http.Fields("key", author), "post"), "topicRow"));
 		}
 

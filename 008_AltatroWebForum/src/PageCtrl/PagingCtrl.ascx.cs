@@ -88,6 +88,16 @@ namespace Altatro.WebForum.PageCtrl
 
 		private void Go_ServerClick(object sender, EventArgs e)
 		{
+			try
+			{
+				afrDataList.PageNo=Int32.Parse(pageNo.Value);
+			}
+			catch
+			{
+				return;
+			}
+			afrDataList.DataBind();
+			PageNo=afrDataList.PageNo;
 		}
 
 	}
